@@ -1,0 +1,14 @@
+using System;
+using System.Windows.Forms;
+
+/// <summary>
+/// Receives the chosen date field and the start and end of the range.
+/// </summary>
+public delegate void DateRangeHandler(DateFilterField field, DateTime start, DateTime end);
+
+public delegate void NoteChangeHandler(string text, MatchMode mode, bool option1, bool option2, bool option3);
+
+/// <summary>
+/// Receives the selected tree node.
+/// </summary>
+public delegate void NodeSelectedHandler(TreeNode node);
