@@ -942,19 +942,19 @@ public sealed class TagSwapCommand: UndoCommand
 
     #region Methods
 
-    public override void Apply()
+    public override void Execute()
     {
         // Does nothing unless the target is a node, such as when the command was built around a
         // tree.
         if (Target is TreeNode)
         {
-            // The old tag is captured during Apply, not in the constructor, so Undo restores
+            // The old tag is captured during Execute, not in the constructor, so Undo restores
             // whatever value was present at that moment.
             this.oldTag = (Target as TreeNode).Tag;
             (Target as TreeNode).Tag = this.newTag;
-            bp((TreeNode)this.Target);
+            Drawing((TreeNode)this.Target);
         }
-        base.Apply();
+        base.Execute();
     }
 
     public override void Undo()
@@ -1362,7 +1362,7 @@ public sealed class NodeRemoveCommand : UndoCommand
 
     #region Methods
 
-    public override void Apply()
+    public override void Execute()
     {
         // A clone is kept because the removed node cannot be relied on to come back as it was; its
         // NodeFont is copied explicitly.
@@ -1376,7 +1376,7 @@ public sealed class NodeRemoveCommand : UndoCommand
         }
 
         (Target as TreeNode).Remove();
-        base.Apply();
+        base.Execute();
     }
 
     public override void Undo()
@@ -1462,15 +1462,15 @@ public sealed class NodeStyleCommand : UndoCommand
 
     #region Methods
 
-    public override void Apply()
+    public override void Execute()
     {
         if (Target is TreeNode)
         {
             (Target as TreeNode).ForeColor = this.newColor;
             (Target as TreeNode).NodeFont = this.newFont;
-            bp((TreeNode)this.Target);
+            Drawing((TreeNode)this.Target);
         }
-        base.Apply();
+        base.Execute();
     }
 
     public override void Undo()

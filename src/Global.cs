@@ -6,6 +6,26 @@ using System.Windows.Forms;
 /// </summary>
 public delegate void DateRangeHandler(DateFilterField field, DateTime start, DateTime end);
 
+/// <summary>
+/// The date a date search compares.
+/// </summary>
+public enum DateFilterField
+{
+    CreatedDate,
+    EditedDate
+}
+
+/// <summary>
+/// How a text search compares: the whole text contained, the exact text, every word, any word.
+/// </summary>
+public enum MatchMode
+{
+    Contains,
+    Exact,
+    AndTokens,
+    OrTokens
+}
+
 public delegate void NoteChangeHandler(string text, MatchMode mode, bool option1, bool option2, bool option3);
 
 /// <summary>

@@ -229,7 +229,7 @@ public sealed class MainForm : Form
                 if (PatternMatcher.MatchesPattern(note.titleText) || File.Exists(note.titleText))
                 {
                     insertNode = new FileTreeNode(note.titleText);
-                    ((FileTreeNode)insertNode).WikiLink(note.titleText);//Get associated data from file.
+                    ((FileTreeNode)insertNode).SetTarget(note.titleText);//Get associated data from file.
                 }
                 else
                 {
@@ -1540,7 +1540,7 @@ public sealed class MainForm : Form
             info = new SearchSettings();
         }
         NodeDetailsDialog details = new NodeDetailsDialog();
-        details.LoadInformation(noteTree.SelectedNode.Text, noteTree.SelectedNode.FullPath, info.CreatedOn, info.ModifiedOn);
+        details.SetDetails(noteTree.SelectedNode.Text, noteTree.SelectedNode.FullPath, info.CreatedOn, info.ModifiedOn);
         details.ShowDialog();
         details.Dispose();
         details = null;

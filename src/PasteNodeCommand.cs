@@ -32,6 +32,11 @@ public sealed class PasteNodeCommand : UndoCommand
 		this.ProcessNodes(this.pastedNode);
 		base.Execute();
 	}
+	//Whether the paste added a node
+	public bool Succeeded()
+	{
+		return this.Applied;
+	}
 	//The equivelent of undoing it.
 	public override void Undo()
 	{

@@ -249,18 +249,18 @@ public sealed class SearchForm : Form
     {
         // With no subscriber, pressing OK does nothing and the dialog stays open.
         if (noteChanged != null) {
-            var goodType = MatchMode.NORMAL;
+            var goodType = MatchMode.Contains;
 
             // The choice is matched by the displayed Korean text, so renaming an item in the combo
             // box list changes which mode is picked.
             if ((string)this.cbo_userType.SelectedItem == "파일") {
-                goodType = MatchMode.FILE;
+                goodType = MatchMode.Exact;
             }
             else if ((string)this.cbo_userType.SelectedItem == "폴더") {
-                goodType = MatchMode.FOLDER;
+                goodType = MatchMode.AndTokens;
             }
             else if ((string)this.cbo_userType.SelectedItem == "사이트") {
-                goodType = MatchMode.WEBPAGE;
+                goodType = MatchMode.OrTokens;
             }
 
             noteChanged(this.tbx_name.Text, goodType, this.cb_changeFolder.Checked, this.cb_open.Checked, this.cb_autoHeight.Checked);

@@ -45,6 +45,15 @@ public sealed class SearchSettings: ISerializable
 
     #endregion
 
+    /// <summary>
+    /// Whether the node carries note data, and that data.
+    /// </summary>
+    public static bool GetNote(System.Windows.Forms.TreeNode node, out SearchSettings info)
+    {
+        info = node.Tag as SearchSettings;
+        return info != null;
+    }
+
     #region ISerializable
 
     /// <summary>

@@ -24,7 +24,7 @@ public sealed class UndoManager
 	{
 		return this.history.HasNext();
 	}
-	public void ClearHistory() //Wipe the whole history and set the hx size to the default
+	public void ClearManager() //Wipe the whole history and set the hx size to the default
 	{
 		this.history.Reset();
 		this.history.SetCapacity(this.defaultCapacity);
@@ -64,13 +64,13 @@ public sealed class UndoManager
 		this.ExpandCapacity(); //Incriment the max hx allowed if needs be
 	}
 	//Wrapper for above
-	public void ExecuteCommand(UndoCommand command)
+	public void RecordUndoAction(UndoCommand command)
 	{
 		this.SetPendingCommand(command);
 		this.CommitPending();
 	}
 	//Wrapper for above
-	public void StagePendingCommand(UndoCommand command, bool commit)
+	public void RecordUndoAction(UndoCommand command, bool commit)
 	{
 		this.SetPendingCommand(command);
 		if (commit)
@@ -115,7 +115,7 @@ public sealed class UndoManager
 		}
 	}
 	//Work out the next available group ID number
-	public int GetNextId()
+	public int GetNewActionSequenceID()
 	{
 		int id = 0;
 		bool changed = true;

@@ -1,0 +1,51 @@
+using System;
+using System.Windows.Forms;
+
+/// <summary>
+/// The step every command shares, and the helpers the commands call after they change a node.
+/// </summary>
+public abstract partial class UndoCommand
+{
+    /// <summary>
+    /// Do the change. Subclasses change the tree first, then call this, which marks the command
+    /// as applied so that Undo may run.
+    /// </summary>
+    public virtual void Execute()
+    {
+        Applied = true;
+    }
+
+    /// <summary>
+    /// Stamps a changed note's modified date.
+    /// </summary>
+    protected void Drawing(TreeNode node)
+    {
+        SearchSettings info;
+        if (SearchSettings.GetNote(node, out info))
+        {
+            info.ModifiedOn = DateTime.Now;
+        }
+    }
+
+    /// <summary>
+    /// Walks a node that was cloned, pasted or renamed, and its children: stamps each change,
+    /// gives a link back the target that a clone loses (a link's target is its text), and gives a
+    /// node that came from the clipboard without its font the default note font.
+    /// </summary>
+    protected void ProcessNodes(TreeNode node)
+    {
+        Drawing(node);
+        if (node is FileTreeNode)
+        {
+            (node as FileTreeNode).SetTarget(node.Text);
+        }
+        if (node.NodeFont == null)
+        {
+            node.NodeFont = AppSettings.displayFont;
+        }
+        foreach (TreeNode child in node.Nodes)
+        {
+            ProcessNodes(child);
+        }
+    }
+}
