@@ -3,7 +3,7 @@ using System.Windows.Forms;
 public sealed class CutNodeCommand : UndoCommand
 {
 	private TreeNode node; //The node to be removed
-	private TreeNode clone; //The clone of the node
+	private int index; //The place of the node among its siblings
 	private TreeNode parent; //The parent of the node
 	public CutNodeCommand(TreeView treeView, TreeNode node)
 		: base(treeView)
@@ -19,7 +19,7 @@ public sealed class CutNodeCommand : UndoCommand
 		}
 		this.parent = this.node.Parent; //Store the parent - null if none
 		Clipboard.SetData(StringResources.DecodeString(-557458181), this.node.Clone()); //Set the clipboard.
-		this.clone = (TreeNode)this.node.Clone(); //Clone the node
+		this.index = this.node.Index; //Keep its place
 		this.node.Remove(); //remove the node
 		base.Execute();
 	}
@@ -30,14 +30,14 @@ public sealed class CutNodeCommand : UndoCommand
 		{
 			return;
 		}
-		//If the node doesn't have a parent node, add it to the treeview's nodes, otherwise add it to the parent node
+		//Put the node itself back in its place, so a redo cuts it again: into the treeview's nodes if it had no parent node, otherwise into the parent node
 		if (this.parent == null)
 		{
-			(this.Target as TreeView).Nodes.Add((TreeNode)this.clone.Clone());
+			(this.Target as TreeView).Nodes.Insert(this.index, this.node);
 		}
 		else
 		{
-			this.parent.Nodes.Add((TreeNode)this.clone.Clone());
+			this.parent.Nodes.Insert(this.index, this.node);
 		}
 		//Clear the clipboard of the junk put there by the cut method.
 		Clipboard.Clear();

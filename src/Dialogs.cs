@@ -897,13 +897,12 @@ public sealed class TextStyleDialog: Form
     private void BrowseButtonClick(object sender, System.EventArgs e)
     {
         OpenFileDialog dialog = new OpenFileDialog();
-        dialog.Filter = StringResources.DecodeString(-557459151);
         dialog.InitialDirectory = AppSettings.DataFolder;
         if (dialog.ShowDialog() == DialogResult.OK)
         {
-            // The full path of the chosen file is stored as the folder setting and becomes the
-            // next InitialDirectory.
-            AppSettings.DataFolder = Path.GetFullPath(dialog.FileName);
+            // The chosen file's folder is stored as the folder setting and becomes the next
+            // InitialDirectory.
+            AppSettings.DataFolder = Path.GetDirectoryName(dialog.FileName);
             titleTextBox.Text = dialog.FileName;
         }
         dialog.Dispose();
@@ -1346,8 +1345,9 @@ public sealed class NodeRemoveCommand : UndoCommand
 {
     #region Variables
 
-    private TreeNode removedNode;
+    private TreeView treeView;
     private TreeNode parentNode;
+    private int index;
 
     #endregion
 
@@ -1364,16 +1364,11 @@ public sealed class NodeRemoveCommand : UndoCommand
 
     public override void Execute()
     {
-        // A clone is kept because the removed node cannot be relied on to come back as it was; its
-        // NodeFont is copied explicitly.
-        removedNode = (TreeNode)(Target as TreeNode).Clone();
-        removedNode.NodeFont = (Target as TreeNode).NodeFont;
-
-        // A root node has no parent, so parentNode remains null and Undo cannot put it back.
-        if ((Target as TreeNode).Parent != null)
-        {
-            parentNode = (Target as TreeNode).Parent;
-        }
+        // The node itself is kept, so Undo puts back the same node and a redo removes it again. A
+        // root node has no parent, so Undo puts it back into the tree's top level.
+        treeView = (Target as TreeNode).TreeView;
+        parentNode = (Target as TreeNode).Parent;
+        index = (Target as TreeNode).Index;
 
         (Target as TreeNode).Remove();
         base.Execute();
@@ -1386,10 +1381,14 @@ public sealed class NodeRemoveCommand : UndoCommand
             return;
         }
 
+        // Re-adds the node at its original index.
         if (parentNode != null)
         {
-            // Re-adds the node at the end of the parent's children, not at its original index.
-            parentNode.Nodes.Add(removedNode);
+            parentNode.Nodes.Insert(index, (TreeNode)Target);
+        }
+        else
+        {
+            treeView.Nodes.Insert(index, (TreeNode)Target);
         }
     }
 
@@ -1423,8 +1422,8 @@ public sealed class NodeStyleCommand : UndoCommand
     {
         this.oldColor = node.ForeColor;
 
-        // A null NodeFont means the node uses the tree's font; oldFont stays null and Undo leaves
-        // the font alone.
+        // A null NodeFont means the node uses the tree's font; oldFont stays null and Undo gives
+        // the node back no font of its own.
         if (node.NodeFont != null)
         {
             this.oldFont = (Font)node.NodeFont.Clone();
@@ -1483,11 +1482,7 @@ public sealed class NodeStyleCommand : UndoCommand
         if (Target is TreeNode)
         {
             (Target as TreeNode).ForeColor = this.oldColor;
-            // When oldFont is null, the font set by Apply stays in place after Undo.
-            if (this.oldFont != null)
-            {
-                (Target as TreeNode).NodeFont = this.oldFont;
-            }
+            (Target as TreeNode).NodeFont = this.oldFont;
         }
     }
 

@@ -7,12 +7,14 @@ public sealed class DragDropMoveCommand : UndoCommand
 	private TreeNode sourceNode; //The source node that has been moved
 	private TreeNode movedNode; //The cloned node. This has to be done as the original node reference will change once the source node is removed.
 	private TreeNode destination; //The destination
+	private int index; //The place of the source node among its siblings
 	public DragDropMoveCommand(TreeView t, TreeNode @as, TreeNode by)
 		: base(t)
 	{
 		sourceNode = @as;
 		destination = by;
 		originalParent = @as.Parent;
+		index = @as.Index;
 	}
 	//What to do - the equivelent of doing it
 	public override void Execute()
@@ -35,10 +37,10 @@ public sealed class DragDropMoveCommand : UndoCommand
 		}
 		else //It's not going to a root node, it's a destination node
 		{
-			//For each node before the destination node
-			for (System.Windows.Forms.TreeNode treeNode = this.destination.Parent; treeNode != null; treeNode = treeNode.Parent)
+			//For the destination node and each node before it
+			for (System.Windows.Forms.TreeNode treeNode = this.destination; treeNode != null; treeNode = treeNode.Parent)
 			{
-				if (treeNode == this.sourceNode) //It's impossible to move a node into it's own child node. Bail out if that is the case.
+				if (treeNode == this.sourceNode) //It's impossible to move a node into itself or it's own child node. Bail out if that is the case.
 				{
 					return;
 				}
@@ -57,7 +59,7 @@ public sealed class DragDropMoveCommand : UndoCommand
 	//What to do - the equivelent of undoing it
 	public override void Undo()
 	{
-		if (!this.Applied)
+		if (!this.Applied || movedNode == null) //Nothing was moved
 		{
 			return;
 		}
@@ -66,11 +68,13 @@ public sealed class DragDropMoveCommand : UndoCommand
 		{
 			TreeNode nodeFromClone = (TreeNode)movedNode.Clone(); //clone the node - this is why a clone of a clone was needed
 			movedNode.Remove(); //remove the node being moved
-			(this.Target as TreeView).Nodes.Add(nodeFromClone); //and add it back in as a root node
+			(this.Target as TreeView).Nodes.Insert(index, nodeFromClone); //and add it back in as a root node
+			sourceNode = nodeFromClone; //a redo moves the node that is back in the tree
 			return;
 		}
 		TreeNode nodeFromClone1 = (TreeNode)movedNode.Clone(); //else, it has a parent node
 		movedNode.Remove(); //remove the node being moved
-		originalParent.Nodes.Add(nodeFromClone1); //and add it to the parent node
+		originalParent.Nodes.Insert(index, nodeFromClone1); //and add it to the parent node
+		sourceNode = nodeFromClone1; //a redo moves the node that is back in the tree
 	}
 }

@@ -434,13 +434,13 @@ public sealed class MainForm : Form
             // subtree under a node without note data is skipped.
             if (SearchSettings.GetNote(node, out info))
             {
-                // When checkEdit is true, CreatedOn is compared; otherwise ModifiedOn is. Both
+                // When checkEdit is true, ModifiedOn is compared; otherwise CreatedOn is. Both
                 // bounds are exclusive, so a date equal to startRange or endRange is not a hit.
-                if (checkEdit && info.CreatedOn > startRange && info.CreatedOn < endRange)
+                if (checkEdit && info.ModifiedOn > startRange && info.ModifiedOn < endRange)
                 {
                     results.Add(node);
                 }
-                else if (!checkEdit && info.ModifiedOn > startRange && info.ModifiedOn < endRange)
+                else if (!checkEdit && info.CreatedOn > startRange && info.CreatedOn < endRange)
                 {
                     results.Add(node);
                 }
@@ -650,8 +650,8 @@ public sealed class MainForm : Form
 
     private void noteTree_MouseClick(object sender, MouseEventArgs e)
     {
-        //Deselects nodes.
-        if (e.Button == MouseButtons.Left && noteTree.SelectedNode != null)
+        //Deselects nodes on a click on empty space.
+        if (e.Button == MouseButtons.Left && noteTree.SelectedNode != null && noteTree.GetNodeAt(e.X, e.Y) == null)
         {
             noteTree.SelectedNode = null;
         }
@@ -703,6 +703,7 @@ public sealed class MainForm : Form
                 //Create new menu item
                 ToolStripMenuItem item =
                     new ToolStripMenuItem(StringResources.DecodeString(-557457982) + index.ToString() + StringResources.DecodeString(-557457958) + filename);
+                item.Tag = filename;
                 recentFilesToolStripMenuItem.DropDownItems.Add(item);
 
                 //Create click event handler
@@ -727,10 +728,7 @@ public sealed class MainForm : Form
         }
         ToolStripMenuItem menuItem = sender as ToolStripMenuItem;
 
-        String input = menuItem.Text;
-
-        //Extract location
-        input = input.Substring(input.IndexOf('.') + 1).Trim();
+        String input = (String)menuItem.Tag;
 
         // A file that no longer exists is removed from the recent list instead of being opened.
         if (File.Exists(input))
@@ -747,6 +745,7 @@ public sealed class MainForm : Form
         else
         {
             AppSettings.RemoveFile(input);
+            RebuildRecentFilesMenu();
         }
     }
 
@@ -797,6 +796,11 @@ public sealed class MainForm : Form
         }
 
         IxdeRex.NoteManager nodeson = IxdeRex.NoteManager.LoadXML(location);
+        // A broken or unreadable file has been reported already and leaves the tree as it was.
+        if (nodeson == null)
+        {
+            return;
+        }
         //Populate Tree
         nodeson.PopulateTreeView(noteTree, !merge);
 
@@ -816,14 +820,44 @@ public sealed class MainForm : Form
     }
 
     /// <summary>
-    /// Shows the save notice for the notes under the given node.
+    /// Saves the given node and its children, or every note when node is null, asking for a file
+    /// when none is given. Saving every note to a real file makes it the current file, clears the
+    /// pending flag and adds it to the recent list; the autosave temp file changes none of these.
     /// </summary>
     /// <param name="file">File to save.</param>
     /// <param name="node">Node to save, or null for all notes.</param>
     private void SaveNotes(String file, TreeNode node)
     {
-        unsaved = false;
-        MessageBox.Show(StringResources.DecodeString(-557458366), StringResources.DecodeString(-557458312), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        if (file == String.Empty)
+        {
+            SaveFileDialog fileDialog = new SaveFileDialog();
+            fileDialog.DefaultExt = StringResources.DecodeString(-557460787);
+            fileDialog.InitialDirectory = AppSettings.DataFolder;
+            DialogResult result = fileDialog.ShowDialog();
+            file = fileDialog.FileName;
+            fileDialog.Dispose();
+            if (result != DialogResult.OK)
+            {
+                return;
+            }
+        }
+        IxdeRex.NoteManager manager = new IxdeRex.NoteManager();
+        if (node == null)
+        {
+            manager.RetrieveNotesFromTree(noteTree);
+        }
+        else
+        {
+            manager.RetrieveNotesFromTree(node);
+        }
+        IxdeRex.NoteManager.SaveXML(file, manager);
+        if (node == null && file != tempFile)
+        {
+            filePath = file;
+            unsaved = true;
+            AppSettings.AddFile(file);
+            RebuildRecentFilesMenu();
+        }
     }
     #endregion Methods
 
@@ -871,7 +905,7 @@ public sealed class MainForm : Form
     private void noteTree_ItemDrag(object sender, ItemDragEventArgs e)
     {
         if (e.Button == MouseButtons.Left)
-            DoDragDrop(e.Item, DragDropEffects.Move);
+            DoDragDrop(new DataObject(StringResources.DecodeString(-557458290), e.Item), DragDropEffects.Move);
     }
 
     private void noteTree_AfterExpand(object sender, TreeViewEventArgs e)
@@ -1168,7 +1202,6 @@ public sealed class MainForm : Form
     {
         OpenFileDialog fileDialog = new OpenFileDialog();
         fileDialog.DefaultExt = StringResources.DecodeString(-557460787);
-        fileDialog.Filter = StringResources.DecodeString(-557458270);
         fileDialog.InitialDirectory = AppSettings.DataFolder;
         if (fileDialog.ShowDialog() == DialogResult.OK)
         {
@@ -1225,7 +1258,6 @@ public sealed class MainForm : Form
     {
         OpenFileDialog fileDialog = new OpenFileDialog();
         fileDialog.DefaultExt = StringResources.DecodeString(-557460787);
-        fileDialog.Filter = StringResources.DecodeString(-557458270);
         fileDialog.InitialDirectory = AppSettings.DataFolder;
         if (fileDialog.ShowDialog() == DialogResult.OK)
         {
@@ -1350,6 +1382,8 @@ public sealed class MainForm : Form
         }
         note.isLocked = info.IncludeSubfolders;
         note.isEncrypted = info.MatchCase;
+        note.hintText = info.FileFilter;
+        note.RefreshControls();
         // A locked encrypted note must be unlocked before editing. A wrong or empty result, or a
         // cancel, ends the edit without changes.
         if (info.MatchCase && !info.UseRegex)
@@ -1357,12 +1391,11 @@ public sealed class MainForm : Form
             PasswordPromptForm prompt = new PasswordPromptForm();
             if (prompt.ShowDialog() == DialogResult.OK)
             {
-                String title = TextCipher.Decrypt(noteTree.SelectedNode.Text, prompt.GetPassword());
+                String title = TextCipher.Decrypt(info.SearchText, prompt.GetPassword());
                 if (title != String.Empty)
                 {
-                    note.hintText = info.FileFilter;
                     noteTree.SelectedNode.Text = title;
-                    noteTree.SelectedNode.ToolTipText = TextCipher.Decrypt(noteTree.SelectedNode.ToolTipText, prompt.GetPassword());
+                    noteTree.SelectedNode.ToolTipText = TextCipher.Decrypt(info.FolderPath, prompt.GetPassword());
                     info.UseRegex = true;
                     // Passes the password on so the dialog can keep the note encrypted when it
                     // saves.
@@ -1385,7 +1418,6 @@ public sealed class MainForm : Form
 
         note.LoadStyle(noteTree.SelectedNode.Text, noteTree.SelectedNode.ToolTipText, noteTree.SelectedNode.ForeColor, noteTree.SelectedNode.NodeFont.Bold, noteTree.SelectedNode.NodeFont.Italic, noteTree.SelectedNode.NodeFont.Underline, noteTree.SelectedNode.NodeFont.Strikeout);
         note.SetLocked(info.IncludeSubfolders);
-        note.RefreshControls();
         if (note.ShowDialog() == DialogResult.OK && note.titleText != String.Empty)
         {
             TreeNode searchNode = SelectNode(note.titleText, noteTree.SelectedNode.Parent);
@@ -1404,6 +1436,16 @@ public sealed class MainForm : Form
             actionManager.RecordUndoAction(editNode);
 
             info.IncludeSubfolders = note.isLocked;
+            // The note data follows the dialog: encrypted keeps the ciphertexts of the new title
+            // and notes and the hint, and stays open until the selection leaves it.
+            info.MatchCase = note.isEncrypted;
+            info.UseRegex = note.isEncrypted;
+            if (note.isEncrypted)
+            {
+                info.SearchText = TextCipher.Encrypt(note.titleText, note.passwordText);
+                info.FolderPath = TextCipher.Encrypt(note.notesText, note.passwordText);
+                info.FileFilter = note.hintText;
+            }
 
             TagSwapCommand alterTag = new TagSwapCommand(noteTree.SelectedNode, info);
             alterTag.Index = action;
@@ -2281,11 +2323,9 @@ public sealed class MainForm : Form
         // 
         // searchForNoteDatesToolStripMenuItem
         // 
-        this.searchForNoteDatesToolStripMenuItem.Enabled = false;
         this.searchForNoteDatesToolStripMenuItem.Name = StringResources.DecodeString(-557463706);
         this.searchForNoteDatesToolStripMenuItem.Size = new Size(174, 22);
         this.searchForNoteDatesToolStripMenuItem.Text = StringResources.DecodeString(-557460052);
-        this.searchForNoteDatesToolStripMenuItem.Visible = false;
         this.searchForNoteDatesToolStripMenuItem.Click += new EventHandler(this.searchForNoteDatesToolsStripMenuItem_Click);
         // 
         // toolStripSeparator7

@@ -16,6 +16,11 @@ public sealed class MoveNodeCommand : UndoCommand {
     bool isUpper;
 
     /// <summary>
+    /// Whether Execute moved the node; a move at an edge moves nothing.
+    /// </summary>
+    bool moved;
+
+    /// <summary>
     /// 생성자
     /// </summary>
     /// <param name="tv"></param>
@@ -34,7 +39,9 @@ public sealed class MoveNodeCommand : UndoCommand {
     /// moved.
     /// </summary>
     public override void Execute() {
+        int index = this.node.Index;
         this.Move(this.isUpper);
+        this.moved = this.node.Index != index;
         base.Execute();
     }
 
@@ -85,12 +92,12 @@ public sealed class MoveNodeCommand : UndoCommand {
 	}
 
     public override void Undo() {
-        if (!this.Applied) {
+        if (!this.Applied || !this.moved) {
             return;
         }
 
-        // Undo runs the opposite move and doesn't call base.Execute(). If the original move hit an
-        // edge and did nothing, the reverse move still shifts the node one step.
+        // Undo runs the opposite move and doesn't call base.Execute(). A move that hit an edge and
+        // did nothing is not reversed.
         this.Move(!this.isUpper);
     }
 }

@@ -7,6 +7,7 @@ public sealed class RenameNodeCommand : UndoCommand
 	private string oldText;
 	private string newToolTip;
 	private string oldToolTip;
+	private FileTreeNode linkNode; //The link that took the node's place, if any
 	public RenameNodeCommand(TreeNode node, string text, string toolTip)
 		: base(node)
 	{
@@ -31,7 +32,7 @@ public sealed class RenameNodeCommand : UndoCommand
 		{
 			int index = (this.Target as TreeNode).Index;
 			TreeNode parent = (this.Target as TreeNode).Parent;
-			FileTreeNode linkNode = new FileTreeNode(this.newText); //Create the new link label
+			linkNode = new FileTreeNode(this.newText); //Create the new link label
 			linkNode.SetTarget(this.newText); //Set it's uri
 			linkNode.ToolTipText = this.newToolTip; //Set it's tooltip text
 			//If the node doesn't have a parent node
@@ -69,6 +70,16 @@ public sealed class RenameNodeCommand : UndoCommand
 	{
 		if (!this.Applied)
 		{
+			return;
+		}
+		//If a link took the node's place, put the node back in the link's place
+		if (this.linkNode != null)
+		{
+			TreeNodeCollection nodes = linkNode.Parent == null ? linkNode.TreeView.Nodes : linkNode.Parent.Nodes;
+			int index = linkNode.Index;
+			linkNode.Remove();
+			nodes.Insert(index, (TreeNode)this.Target);
+			linkNode = null;
 			return;
 		}
 		if (this.Target is FileTreeNode)

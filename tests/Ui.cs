@@ -91,7 +91,7 @@ static class Ui
     public static void Dialogs(Action action, params Action<Form>[] steps)
     {
         Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
-        HashSet<Form> seen = new HashSet<Form>();
+        HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast());
         Exception error = null;
         Timer timer = new Timer();
         timer.Interval = 20;
@@ -103,6 +103,7 @@ static class Ui
                 {
                     continue;
                 }
+                timer.Stop();
                 try
                 {
                     if (queue.Count == 0)
@@ -116,6 +117,7 @@ static class Ui
                     error = error ?? e;
                     f.DialogResult = DialogResult.Cancel;
                 }
+                timer.Start();
                 return;
             }
         };

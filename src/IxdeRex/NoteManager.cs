@@ -211,7 +211,7 @@ namespace IxdeRex
                         manager = (NoteManager)xSer.Deserialize(reader);
                     }
                 }
-                catch (XmlException e)
+                catch (InvalidOperationException e)
                 {
                     Logger.LogException("Error reading database contents", e, true);
                     return null;
@@ -234,7 +234,7 @@ namespace IxdeRex
                         }
                     }
                 }
-                catch (XmlException e)
+                catch (InvalidOperationException e)
                 {
                     Logger.LogException("An Error occured Extracting the contents of database", e, true);
                     return null;
@@ -246,8 +246,8 @@ namespace IxdeRex
                 }
             }
 
-            // Exceptions other than XmlException and IOException are not caught here and reach the
-            // caller.
+            // XmlSerializer reports a broken file as an InvalidOperationException around the
+            // XmlException. Other exceptions are not caught here and reach the caller.
             return manager;
         }
     }
