@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -75,6 +76,37 @@ static class Ui
     public static TreeView Tree(MainForm form)
     {
         return Get<TreeView>(form, "noteTree");
+    }
+
+    /// <summary>
+    /// Starts the program in a process of its own with the given arguments, and waits for a window
+    /// with each name in turn, answering each with Return; false when one does not come.
+    /// </summary>
+    public static bool Launch(string arguments, params string[] windows)
+    {
+        string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../bin/Debug/net48/IxdeRex.exe"));
+        using (Process app = Process.Start("mono", "\"" + exe + "\" " + arguments))
+        {
+            try
+            {
+                foreach (string window in windows)
+                {
+                    using (Process search = Process.Start("xdotool", "search --sync --name -- \"" + window + "\" windowfocus %1 key Return"))
+                    {
+                        if (!search.WaitForExit(20000))
+                        {
+                            search.Kill();
+                            return false;
+                        }
+                    }
+                }
+                return true;
+            }
+            finally
+            {
+                app.Kill();
+            }
+        }
     }
 
     /// <summary>
@@ -173,6 +205,33 @@ static class Ui
             Get<TextBox>(f, "passwordTextBox").Text = password ?? "";
             Get<TextBox>(f, "hintTextBox").Text = hint;
             Get<Button>(f, "okButton").PerformClick();
+        };
+    }
+
+    /// <summary>
+    /// A step that answers Mono's open or save file dialog with a path.
+    /// </summary>
+    public static Action<Form> FileName(string path)
+    {
+        return f =>
+        {
+            // The file name box is the upper of the two plain combo boxes.
+            Control name = null;
+            foreach (Control c in f.Controls)
+            {
+                if (c.GetType() == typeof(ComboBox) && (name == null || c.Top < name.Top))
+                {
+                    name = c;
+                }
+            }
+            name.Text = path;
+            foreach (Control c in f.Controls)
+            {
+                if (c is Button && (c.Text == "Save" || c.Text == "Open"))
+                {
+                    ((Button)c).PerformClick();
+                }
+            }
         };
     }
 
