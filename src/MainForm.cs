@@ -1721,7 +1721,8 @@ public sealed class MainForm : Form
     private void searchForNotesToolStripMenuItem_Click(object sender, EventArgs e)
     {
         // One search window is created lazily and reused, so its handlers are attached only once.
-        if (searchResults == null)
+        // Closing it disposes it, so a closed one is made anew.
+        if (searchResults == null || searchResults.IsDisposed)
         {
             searchResults = new SearchForm();
             searchResults.AddSearchHandler(new NoteChangeHandler(AddNote));
@@ -1755,7 +1756,7 @@ public sealed class MainForm : Form
 
     private void searchForNoteDatesToolsStripMenuItem_Click(object sender, EventArgs e)
     {
-        if (dateSearchResults == null)
+        if (dateSearchResults == null || dateSearchResults.IsDisposed)
         {
             dateSearchResults = new HistoryFilterForm();
             dateSearchResults.AddDateRangeHandler(new DateRangeHandler(AddNote));
