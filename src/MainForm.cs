@@ -229,7 +229,7 @@ public sealed class MainForm : Form
                 if (PatternMatcher.MatchesPattern(note.titleText) || File.Exists(note.titleText))
                 {
                     insertNode = new FileTreeNode(note.titleText);
-                    ((FileTreeNode)insertNode).SetTarget(note.titleText);//Get associated data from file.
+                    ((FileTreeNode)insertNode).SetTarget(note.titleText);//The link opens its title.
                 }
                 else
                 {
