@@ -1107,6 +1107,18 @@ public sealed class MainForm : Form
         redoToolStripMenuItem.Enabled = actionManager.CanRedo();
     }
 
+    /// <summary>
+    /// A disabled item takes no shortcut, so the Edit and Notes items are enabled again once their
+    /// menu closes; with nothing to undo, redo or act on they do nothing.
+    /// </summary>
+    private void menu_DropDownClosed(object sender, EventArgs e)
+    {
+        foreach (ToolStripItem item in ((ToolStripMenuItem)sender).DropDownItems)
+        {
+            item.Enabled = true;
+        }
+    }
+
     private void fileToolStripMenuItem_DropDownOpening(object sender, EventArgs e)
     {
         saveSelectedToolStripMenuItem.Enabled = noteTree.SelectedNode != null;
@@ -2261,10 +2273,10 @@ public sealed class MainForm : Form
         this.editToolStripMenuItem.Size = new Size(39, 20);
         this.editToolStripMenuItem.Text = StringResources.DecodeString(-557465424);
         this.editToolStripMenuItem.DropDownOpening += new EventHandler(this.editToolStripMenuItem_DropDownOpening);
+        this.editToolStripMenuItem.DropDownClosed += new EventHandler(this.menu_DropDownClosed);
         // 
         // undoToolStripMenuItem
         // 
-        this.undoToolStripMenuItem.Enabled = false;
         this.undoToolStripMenuItem.Name = StringResources.DecodeString(-557465396);
         this.undoToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.Z;
         this.undoToolStripMenuItem.Size = new Size(174, 22);
@@ -2273,7 +2285,6 @@ public sealed class MainForm : Form
         // 
         // redoToolStripMenuItem
         // 
-        this.redoToolStripMenuItem.Enabled = false;
         this.redoToolStripMenuItem.Name = StringResources.DecodeString(-557465367);
         this.redoToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.Shift | Keys.Z;
         this.redoToolStripMenuItem.Size = new Size(174, 22);
@@ -2356,6 +2367,7 @@ public sealed class MainForm : Form
         this.notesToolStripMenuItem.Size = new Size(46, 20);
         this.notesToolStripMenuItem.Text = StringResources.DecodeString(-557463597);
         this.notesToolStripMenuItem.DropDownOpening += new EventHandler(this.notesToolStripMenuItem_DropDownOpening);
+        this.notesToolStripMenuItem.DropDownClosed += new EventHandler(this.menu_DropDownClosed);
         // 
         // insertNewNoteToolStripMenuItem1
         // 

@@ -82,6 +82,11 @@ public class NoteTests : IDisposable
     public void DeleteAsksFirst()
     {
         TreeNode a = Ui.Insert(form, null, "A");
+        // Opened with nothing selected, the Notes menu disables its items; closed, they work again.
+        Tree.SelectedNode = null;
+        ToolStripMenuItem notes = Ui.Get<ToolStripMenuItem>(form, "notesToolStripMenuItem");
+        notes.ShowDropDown();
+        notes.HideDropDown();
         Tree.SelectedNode = a;
         Ui.Click(form, "deleteNoteToolStripMenuItem1", Ui.Answer(DialogResult.No));
         Assert.Single(Tree.Nodes);

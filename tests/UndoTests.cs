@@ -39,12 +39,19 @@ public class UndoTests : IDisposable
         change();
         string after = State();
         Assert.NotEqual(before, after);
-        Ui.Call(form, "editToolStripMenuItem_DropDownOpening", null, EventArgs.Empty);
-        Ui.Click(form, "undoToolStripMenuItem");
+        Key(Keys.Control | Keys.Z);
         Assert.Equal(before, State());
-        Ui.Call(form, "editToolStripMenuItem_DropDownOpening", null, EventArgs.Empty);
-        Ui.Click(form, "redoToolStripMenuItem");
+        Key(Keys.Control | Keys.Shift | Keys.Z);
         Assert.Equal(after, State());
+    }
+
+    /// <summary>
+    /// Presses a shortcut key in the main window.
+    /// </summary>
+    void Key(Keys keys)
+    {
+        Message message = Message.Create(Tree.Handle, 0x100, (IntPtr)(keys & Keys.KeyCode), IntPtr.Zero);
+        Ui.Call(form, "ProcessCmdKey", message, keys);
     }
 
     void Select(TreeNode node)
@@ -56,6 +63,11 @@ public class UndoTests : IDisposable
 
     void Three()
     {
+        // Opened with nothing to undo, the Edit menu disables its items; closed, the shortcuts work.
+        ToolStripMenuItem edit = Ui.Get<ToolStripMenuItem>(form, "editToolStripMenuItem");
+        edit.ShowDropDown();
+        Assert.False(Ui.Get<ToolStripMenuItem>(form, "undoToolStripMenuItem").Enabled);
+        edit.HideDropDown();
         a = Ui.Insert(form, null, "A", "notes A", "b");
         b = Ui.Insert(form, null, "B");
         c = Ui.Insert(form, a, "C");
@@ -100,8 +112,7 @@ public class UndoTests : IDisposable
         // b is first now: moving it up moves nothing, and its undo moves nothing either.
         string first = State();
         Ui.Click(form, "jumpToTopLevelToolStripMenuItem1");
-        Ui.Call(form, "editToolStripMenuItem_DropDownOpening", null, EventArgs.Empty);
-        Ui.Click(form, "undoToolStripMenuItem");
+        Key(Keys.Control | Keys.Z);
         Assert.Equal(first, State());
     }
 
