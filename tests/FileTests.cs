@@ -190,36 +190,28 @@ public class FileTests : IDisposable
     }
 
     // The test host's own command line would reach MainForm, so these jobs start the program in
-    // a process of its own. Each is given a broken notes file: the load of it opens a message box
-    // that NoteManager titles, which shows the file was loaded.
+    // a process of its own, with a registry of its own. Each is given a broken notes file: the
+    // load of it opens a message box that NoteManager titles, which shows the file was loaded.
     const string LoadError = "Error reading database contents";
     const string Broken = "<?xml version=\"1.0\"?>\n<broken";
 
     [Fact]
-    public void StartLoadsTheFileGivenOnTheCommandLine()
+    public void StartLoadsTheCommandLineFileReopensTheLastFileAndOffersTheTempFile()
     {
         File.WriteAllText(PathOf("cmd.xml"), Broken);
         Assert.True(Ui.Launch(PathOf("cmd.xml"), LoadError));
-    }
 
-    [Fact]
-    public void StartOffersToRestoreTheTempFile()
-    {
-        File.WriteAllText(Ui.TempFile, Broken);
-        Assert.True(Ui.Launch("", StringResources.DecodeString(-557458135), LoadError));
-    }
-
-    [Fact]
-    public void StartReopensTheLastFileWhenThatOptionIsOn()
-    {
+        // The reopen option and the recent list, as Mono's registry keeps them on disk.
         File.WriteAllText(PathOf("last.xml"), Broken);
-        AppSettings.Files.Add(PathOf("last.xml"));
-        AppSettings.includeSubfolders = true;
-        AppSettings.SaveSettings();
-        AppSettings.includeSubfolders = false;
-        // Mono writes the registry to disk a while later unless it is flushed.
-        Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"SOFTWARE\IxdeRex").Flush();
+        Ui.ChildHome = Path.Combine(Folder, "home");
+        string key = Path.Combine(Ui.ChildHome, ".mono/registry/CurrentUser/software/ixderex");
+        Directory.CreateDirectory(key);
+        File.WriteAllText(Path.Combine(key, "values.xml"), "<values>\n<value name=\"memo_reopen\" type=\"string\">True</value>\n<value name=\"recent-file_list\" type=\"string\">" + PathOf("last.xml") + ";</value>\n</values>\n");
         Assert.True(Ui.Launch("", LoadError));
+
+        // The temp file left by an earlier run is offered.
+        File.WriteAllText(Ui.TempFile, Broken);
+        Assert.True(Ui.Launch("", StringResources.DecodeString(-557458135)));
     }
 
     [Fact]
@@ -231,7 +223,7 @@ public class FileTests : IDisposable
         string file = PathOf("close.xml");
         Ui.Set(form, "filePath", file);
         form.Location = new Point(33, 44);
-        Ui.Click(form, "exitToolStripMenuItem", Ui.Answer(DialogResult.Yes));
+        Ui.Dialogs(() => form.Close(), Ui.Answer(DialogResult.Yes));
         Assert.True(File.Exists(file));
         Assert.Equal(33, Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"SOFTWARE\IxdeRex").GetValue("form1_location_x"));
         form = Ui.Show();

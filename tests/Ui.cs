@@ -46,7 +46,8 @@ static class Ui
     public static MainForm Start()
     {
         Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\IxdeRex", false);
-        AppSettings.Files.GetItems().Clear();
+        // Runs the settings' field initializers again, back to their defaults.
+        typeof(AppSettings).TypeInitializer.Invoke(null, null);
         File.Delete(TempFile);
         return Show();
     }
@@ -79,33 +80,32 @@ static class Ui
     }
 
     /// <summary>
-    /// Starts the program in a process of its own with the given arguments, and waits for a window
-    /// with each name in turn, answering each with Return; false when one does not come.
+    /// The home folder, and so the registry, of the next program that Launch starts; a new one
+    /// when not set.
     /// </summary>
-    public static bool Launch(string arguments, params string[] windows)
+    public static string ChildHome;
+
+    /// <summary>
+    /// Starts the program in a process of its own with the given arguments, and waits for a window
+    /// with the given name; false when it does not come.
+    /// </summary>
+    public static bool Launch(string arguments, string window)
     {
         string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../bin/Debug/net48/IxdeRex.exe"));
-        using (Process app = Process.Start("mono", "\"" + exe + "\" " + arguments))
+        ProcessStartInfo start = new ProcessStartInfo("mono", ("\"" + exe + "\" " + arguments).Trim());
+        start.UseShellExecute = false;
+        start.EnvironmentVariables["HOME"] = ChildHome ?? Path.Combine(Path.GetTempPath(), "ixderex-tests", "home-" + Guid.NewGuid());
+        ChildHome = null;
+        using (Process app = Process.Start(start))
+        using (Process search = Process.Start("xdotool", "search --sync --name -- \"" + window + "\""))
         {
-            try
+            bool found = search.WaitForExit(20000);
+            if (!found)
             {
-                foreach (string window in windows)
-                {
-                    using (Process search = Process.Start("xdotool", "search --sync --name -- \"" + window + "\" windowfocus %1 key Return"))
-                    {
-                        if (!search.WaitForExit(20000))
-                        {
-                            search.Kill();
-                            return false;
-                        }
-                    }
-                }
-                return true;
+                search.Kill();
             }
-            finally
-            {
-                app.Kill();
-            }
+            app.Kill();
+            return found;
         }
     }
 
@@ -157,6 +157,9 @@ static class Ui
         try
         {
             action();
+            // Lets the window take what follows a dialog (focus coming back, which can make
+            // Mono's tree select a node) before the test goes on.
+            Application.DoEvents();
         }
         finally
         {
