@@ -380,7 +380,7 @@ public sealed class TextStyleDialog: Form
         this.titleTextBox.Name = StringResources.DecodeString(-557460034);
         this.titleTextBox.Size = new Size(398, 20);
         this.titleTextBox.TabIndex = 1;
-        this.titleTextBox.KeyUp += new KeyEventHandler(TitleTextBoxKeyUp);
+        this.titleTextBox.KeyDown += new KeyEventHandler(TitleTextBoxKeyDown);
         // 
         // textBox2
         // 
@@ -816,7 +816,7 @@ public sealed class TextStyleDialog: Form
         this.hintTextBox.Text = hint;
     }
 
-    private void TitleTextBoxKeyUp(object sender, KeyEventArgs e)
+    private void TitleTextBoxKeyDown(object sender, KeyEventArgs e)
     {
         // Both tests compare against the same key, so only Return triggers this.
         if (e.KeyCode == Keys.Return ||

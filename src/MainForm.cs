@@ -27,9 +27,9 @@ public sealed class MainForm : Form
     /// </summary>
     private Font defFont = new Font(FontFamily.GenericSansSerif, 8.25f);
     /// <summary>
-    /// Starts true, meaning no pending changes. Edits set it to false, and loading a file sets it
-    /// back to true. Keep this direction if you touch the close and open prompts, which test
-    /// !unsaved.
+    /// Starts true, meaning no pending changes. Edits set it to false, and loading a file (not a
+    /// merge) sets it back to true. Keep this direction if you touch the close and open prompts,
+    /// which test !unsaved.
     /// </summary>
     private bool unsaved = true;
     /// <summary>
@@ -66,6 +66,7 @@ public sealed class MainForm : Form
         // Element 0 is the program path, so a file given on the command line is at index 1.
         if (cmds.Length > 1)
         {
+            filePath = cmds[1];
             LoadXML(cmds[1]);
         }
         else if (File.Exists(tempFile))
@@ -79,6 +80,7 @@ public sealed class MainForm : Form
         }
         else if (AppSettings.includeSubfolders && AppSettings.Files.GetItems().Count > 0)
         {
+            filePath = AppSettings.Files.GetItems()[0];
             LoadXML(AppSettings.Files.GetItems()[0]);
         }
 
@@ -762,6 +764,10 @@ public sealed class MainForm : Form
             DialogResult result = MessageBox.Show(StringResources.DecodeString(-557457963), StringResources.DecodeString(-557458370), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
+                if (filePath == tempFile)
+                {
+                    filePath = String.Empty;
+                }
                 SaveNotes(filePath);
             }
             else if (result == DialogResult.Cancel)
@@ -804,8 +810,8 @@ public sealed class MainForm : Form
         //Populate Tree
         nodeson.PopulateTreeView(noteTree, !merge);
 
-        // A fresh load counts as having no pending changes.
-        unsaved = true;
+        // A fresh load counts as having no pending changes, and a merge as a change.
+        unsaved = !merge;
         AppSettings.AddFile(location);//Add to recent files collection.
         RebuildRecentFilesMenu();
     }
@@ -990,8 +996,8 @@ public sealed class MainForm : Form
         {
             return;
         }
-        // Autosave without a chosen file writes to the temp path. Save and close clear that path
-        // again before saving.
+        // Autosave without a chosen file writes to the temp path. Save, close and the save question
+        // clear that path again before saving.
         if (filePath == String.Empty)
         {
             filePath = tempFile;
@@ -1096,7 +1102,9 @@ public sealed class MainForm : Form
 
     private void exitToolStripMenuItem_Click(object sender, EventArgs e)
     {
-        Application.Exit();
+        // Closing the main window ends the program; Application.Exit would stop at the side
+        // window, which cancels its own closing.
+        Close();
     }
     #endregion
 
@@ -1447,6 +1455,8 @@ public sealed class MainForm : Form
             editNode.Index = action;
             actionManager.RecordUndoAction(editNode);
 
+            // The edit fills a copy of the note data, so that its undo puts the old one back.
+            info = new SearchSettings { SearchText = info.SearchText, FolderPath = info.FolderPath, FileFilter = info.FileFilter, CreatedOn = info.CreatedOn, ModifiedOn = info.ModifiedOn };
             info.IncludeSubfolders = note.isLocked;
             // The note data follows the dialog: encrypted keeps the ciphertexts of the new title
             // and notes and the hint, and stays open until the selection leaves it.
@@ -1494,9 +1504,9 @@ public sealed class MainForm : Form
         {
             return;
         }
-        // The context menu item and the Notes menu item are kept in the same checked state. The
-        // node is then styled from this state, not from its current font.
-        boldToolStripMenuItem.Checked = !boldToolStripMenuItem.Checked;
+        // The context menu item and the Notes menu item are kept in the same checked state, the
+        // opposite of the node's current font.
+        boldToolStripMenuItem.Checked = !noteTree.SelectedNode.NodeFont.Bold;
         boldToolStripMenuItem1.Checked = boldToolStripMenuItem.Checked;
         ApplyNodeFont(noteTree.SelectedNode, noteTree.SelectedNode.ForeColor, boldToolStripMenuItem.Checked, noteTree.SelectedNode.NodeFont.Italic, noteTree.SelectedNode.NodeFont.Underline, noteTree.SelectedNode.NodeFont.Strikeout);
 
@@ -1514,7 +1524,7 @@ public sealed class MainForm : Form
         {
             return;
         }
-        italicToolStripMenuItem.Checked = !italicToolStripMenuItem.Checked;
+        italicToolStripMenuItem.Checked = !noteTree.SelectedNode.NodeFont.Italic;
         italicToolStripMenuItem1.Checked = italicToolStripMenuItem.Checked;
         ApplyNodeFont(noteTree.SelectedNode, noteTree.SelectedNode.ForeColor, noteTree.SelectedNode.NodeFont.Bold, italicToolStripMenuItem.Checked, noteTree.SelectedNode.NodeFont.Underline, noteTree.SelectedNode.NodeFont.Strikeout);
 
@@ -1533,7 +1543,7 @@ public sealed class MainForm : Form
             return;
         }
         // The strikeout items follow the same pairing, with strikeToolStripMenuItem as the twin.
-        strikeoutToolStripMenuItem.Checked = !strikeoutToolStripMenuItem.Checked;
+        strikeoutToolStripMenuItem.Checked = !noteTree.SelectedNode.NodeFont.Strikeout;
         strikeToolStripMenuItem.Checked = strikeoutToolStripMenuItem.Checked;
         ApplyNodeFont(noteTree.SelectedNode, noteTree.SelectedNode.ForeColor, noteTree.SelectedNode.NodeFont.Bold, noteTree.SelectedNode.NodeFont.Italic, noteTree.SelectedNode.NodeFont.Underline, strikeoutToolStripMenuItem.Checked);
 
@@ -1551,7 +1561,7 @@ public sealed class MainForm : Form
         {
             return;
         }
-        underlineToolStripMenuItem.Checked = !underlineToolStripMenuItem.Checked;
+        underlineToolStripMenuItem.Checked = !noteTree.SelectedNode.NodeFont.Underline;
         underlineToolStripMenuItem1.Checked = underlineToolStripMenuItem.Checked;
         ApplyNodeFont(noteTree.SelectedNode, noteTree.SelectedNode.ForeColor, noteTree.SelectedNode.NodeFont.Bold, noteTree.SelectedNode.NodeFont.Italic, underlineToolStripMenuItem.Checked, noteTree.SelectedNode.NodeFont.Strikeout);
 

@@ -32,7 +32,7 @@ public sealed class RenameNodeCommand : UndoCommand
 		{
 			int index = (this.Target as TreeNode).Index;
 			TreeNode parent = (this.Target as TreeNode).Parent;
-			linkNode = new FileTreeNode(this.newText); //Create the new link label
+			linkNode = linkNode ?? new FileTreeNode(this.newText); //Create the new link label, once, so a redo brings back the same link
 			linkNode.SetTarget(this.newText); //Set it's uri
 			linkNode.ToolTipText = this.newToolTip; //Set it's tooltip text
 			//If the node doesn't have a parent node
@@ -51,6 +51,7 @@ public sealed class RenameNodeCommand : UndoCommand
 				parent.Nodes.RemoveAt(index); //Remove the old node
 				parent.Nodes.Insert(index, linkNode); //Insert the new link label where the old node was
 			}
+			linkNode.TreeView.SelectedNode = linkNode; //The rest of the edit works on the selected node
 		}
 		//If it's just a simple treenode
 		else if (this.Target is TreeNode)
@@ -79,7 +80,6 @@ public sealed class RenameNodeCommand : UndoCommand
 			int index = linkNode.Index;
 			linkNode.Remove();
 			nodes.Insert(index, (TreeNode)this.Target);
-			linkNode = null;
 			return;
 		}
 		if (this.Target is FileTreeNode)

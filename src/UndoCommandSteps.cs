@@ -29,8 +29,7 @@ public abstract partial class UndoCommand
 
     /// <summary>
     /// Walks a node that was cloned, pasted or renamed, and its children: stamps each change,
-    /// gives a link back the target that a clone loses (a link's target is its text), and gives a
-    /// node that came from the clipboard without its font the default note font.
+    /// and gives a link back the target that a clone loses (a link's target is its text).
     /// </summary>
     protected void ProcessNodes(TreeNode node)
     {
@@ -38,10 +37,6 @@ public abstract partial class UndoCommand
         if (node is FileTreeNode)
         {
             (node as FileTreeNode).SetTarget(node.Text);
-        }
-        if (node.NodeFont == null)
-        {
-            node.NodeFont = AppSettings.displayFont;
         }
         foreach (TreeNode child in node.Nodes)
         {

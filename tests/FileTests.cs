@@ -26,6 +26,24 @@ public class FileTests : IDisposable
         Ui.Stop(form);
     }
 
+    /// <summary>
+    /// The text of a gzipped notes file; empty while it cannot be read whole.
+    /// </summary>
+    static string Read(string file)
+    {
+        try
+        {
+            using (StreamReader reader = new StreamReader(new GZipStream(File.OpenRead(file), CompressionMode.Decompress)))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+        catch (Exception)
+        {
+            return "";
+        }
+    }
+
     static string PathOf(string name)
     {
         return Path.Combine(Folder, name);
@@ -59,12 +77,10 @@ public class FileTests : IDisposable
         Assert.True(Ui.Get<bool>(form, "unsaved"));
         Ui.Click(form, "saveToolStripMenuItem");
         Assert.True(File.Exists(file + StringResources.DecodeString(-557460637)));
-        using (StreamReader reader = new StreamReader(new GZipStream(File.OpenRead(file), CompressionMode.Decompress)))
-        {
-            string xml = reader.ReadToEnd();
-            Assert.DoesNotContain("Secret", xml);
-            Assert.DoesNotContain("secret", xml);
-        }
+        string xml = Read(file);
+        Assert.Contains("</NoteManager>", xml);
+        Assert.DoesNotContain("Secret", xml);
+        Assert.DoesNotContain("secret", xml);
 
         Ui.Stop(form);
         form = Ui.Show();
@@ -100,9 +116,11 @@ public class FileTests : IDisposable
         Assert.Single(Tree.Nodes);
         Assert.Equal("Kept", Tree.Nodes[0].Text);
 
+        Open(plain, Ui.Answer(DialogResult.No));
         Ui.Click(form, "loadOverCurrentNotesToolStripMenuItem", Ui.FileName(plain));
         Assert.Equal(2, Tree.Nodes.Count);
-        Open(plain);
+        // The merge is a change, so opening a file asks to save it first.
+        Open(plain, Ui.Answer(DialogResult.No));
         Assert.Single(Tree.Nodes);
     }
 
@@ -182,35 +200,52 @@ public class FileTests : IDisposable
         Assert.True(File.Exists(Ui.TempFile));
         Assert.False(Ui.Get<bool>(form, "unsaved"));
         Assert.Empty(AppSettings.Files.GetItems());
+        // New asks for a file name, not for the temp file.
+        Ui.Click(form, "newFileToolStripMenuItem", Ui.Answer(DialogResult.Yes), Ui.FileName(PathOf("new.xml")));
+        Assert.Single(IxdeRex.NoteManager.LoadXML(PathOf("new.xml")).Notes);
 
+        Ui.Insert(form, null, "A");
+        Ui.Call(form, "autosaveTimer_Tick", null, EventArgs.Empty);
         Ui.Click(form, "saveToolStripMenuItem", Ui.FileName(PathOf("auto.xml")));
         Ui.Insert(form, null, "B");
         Ui.Call(form, "autosaveTimer_Tick", null, EventArgs.Empty);
         Assert.Equal(2, IxdeRex.NoteManager.LoadXML(PathOf("auto.xml")).Notes.Count);
     }
 
-    // The test host's own command line would reach MainForm, so these jobs start the program in
-    // a process of its own, with a registry of its own. Each is given a broken notes file: the
-    // load of it opens a message box that NoteManager titles, which shows the file was loaded.
-    const string LoadError = "Error reading database contents";
-    const string Broken = "<?xml version=\"1.0\"?>\n<broken";
+    /// <summary>
+    /// Saves the notes to the file, starts the program with the given arguments, and presses
+    /// Ctrl+S: true when the file was loaded and saved again, without a question.
+    /// </summary>
+    bool LoadedAndSavedAtStart(string file, string arguments)
+    {
+        SaveAs(file);
+        string backup = file + StringResources.DecodeString(-557460637);
+        File.Delete(backup);
+        // Hidden, so that the keys go to the new program's window of the same name.
+        form.Hide();
+        Application.DoEvents();
+        bool saved = Ui.Launch(arguments, form.Text, "ctrl+s", () => File.Exists(backup) && Read(file).Contains("</NoteManager>"));
+        form.Show();
+        return saved && Read(file).Contains("<Title>Loaded</Title>");
+    }
 
+    // The test host's own command line would reach MainForm, so these jobs start the program in
+    // a process of its own, with a registry of its own.
     [Fact]
     public void StartLoadsTheCommandLineFileReopensTheLastFileAndOffersTheTempFile()
     {
-        File.WriteAllText(PathOf("cmd.xml"), Broken);
-        Assert.True(Ui.Launch(PathOf("cmd.xml"), LoadError));
+        Ui.Insert(form, null, "Loaded");
+        Assert.True(LoadedAndSavedAtStart(PathOf("cmd.xml"), PathOf("cmd.xml")));
 
         // The reopen option and the recent list, as Mono's registry keeps them on disk.
-        File.WriteAllText(PathOf("last.xml"), Broken);
         Ui.ChildHome = Path.Combine(Folder, "home");
         string key = Path.Combine(Ui.ChildHome, ".mono/registry/CurrentUser/software/ixderex");
         Directory.CreateDirectory(key);
         File.WriteAllText(Path.Combine(key, "values.xml"), "<values>\n<value name=\"memo_reopen\" type=\"string\">True</value>\n<value name=\"recent-file_list\" type=\"string\">" + PathOf("last.xml") + ";</value>\n</values>\n");
-        Assert.True(Ui.Launch("", LoadError));
+        Assert.True(LoadedAndSavedAtStart(PathOf("last.xml"), ""));
 
         // The temp file left by an earlier run is offered.
-        File.WriteAllText(Ui.TempFile, Broken);
+        File.WriteAllText(Ui.TempFile, "");
         Assert.True(Ui.Launch("", StringResources.DecodeString(-557458135)));
     }
 
@@ -226,6 +261,14 @@ public class FileTests : IDisposable
         Ui.Dialogs(() => form.Close(), Ui.Answer(DialogResult.Yes));
         Assert.True(File.Exists(file));
         Assert.Equal(33, Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"SOFTWARE\IxdeRex").GetValue("form1_location_x"));
+
+        // File > exit ends the program also when the side window was shown before the main one.
+        form = Ui.Show();
+        Ui.Click(form, "useSearchPanelToolStripMenuItem");
+        Ui.Stop(form);
+        form = Ui.Show();
+        Ui.Click(form, "exitToolStripMenuItem");
+        Assert.True(form.IsDisposed);
         form = Ui.Show();
     }
 }

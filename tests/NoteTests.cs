@@ -42,6 +42,21 @@ public class NoteTests : IDisposable
     }
 
     [Fact]
+    public void ReturnInTheTitleBoxAcceptsTheDialogWhenItGoesDownNotWhenItComesUp()
+    {
+        Ui.Click(form, "insertNewNoteToolStripMenuItem1", f =>
+        {
+            TextBox title = Ui.Get<TextBox>(f, "titleTextBox");
+            title.Text = "Typed";
+            // The key-up of the Return that opened the dialog.
+            Ui.Call(title, "OnKeyUp", new KeyEventArgs(Keys.Return));
+            Assert.Equal(DialogResult.None, f.DialogResult);
+            Ui.Call(title, "OnKeyDown", new KeyEventArgs(Keys.Return));
+        });
+        Assert.Equal("Typed", Tree.Nodes[0].Text);
+    }
+
+    [Fact]
     public void LockedChildTakesItsParentsStyleAndSaveOptionsPushStyleToChildren()
     {
         TreeNode top = Ui.Insert(form, null, "Top", "", "b");
@@ -109,15 +124,18 @@ public class NoteTests : IDisposable
     [Fact]
     public void FormatTogglesEachStyleOnTheSelectedNote()
     {
-        TreeNode a = Ui.Insert(form, null, "A");
-        Tree.SelectedNode = a;
+        // Each toggle follows the selected note's own font, whatever was toggled before.
+        foreach (TreeNode node in new[] { Ui.Insert(form, null, "A"), Ui.Insert(form, null, "B") })
+        {
+            Tree.SelectedNode = node;
+            Ui.Click(form, "boldToolStripMenuItem1");
+            Ui.Click(form, "italicToolStripMenuItem1");
+            Ui.Click(form, "underlineToolStripMenuItem1");
+            Ui.Click(form, "strikeToolStripMenuItem");
+            Assert.Equal(FontStyle.Bold | FontStyle.Italic | FontStyle.Underline | FontStyle.Strikeout, node.NodeFont.Style);
+        }
         Ui.Click(form, "boldToolStripMenuItem1");
-        Ui.Click(form, "italicToolStripMenuItem1");
-        Ui.Click(form, "underlineToolStripMenuItem1");
-        Ui.Click(form, "strikeToolStripMenuItem");
-        Assert.Equal(FontStyle.Bold | FontStyle.Italic | FontStyle.Underline | FontStyle.Strikeout, a.NodeFont.Style);
-        Ui.Click(form, "boldToolStripMenuItem1");
-        Assert.False(a.NodeFont.Bold);
+        Assert.False(Tree.SelectedNode.NodeFont.Bold);
     }
 
     [Fact]

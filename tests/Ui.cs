@@ -58,6 +58,9 @@ static class Ui
     public static MainForm Show()
     {
         MainForm form = new MainForm();
+        // The test host's own command line reached the window as its file; started without one,
+        // the program has none.
+        Set(form, "filePath", String.Empty);
         form.Show();
         Application.DoEvents();
         return form;
@@ -87,9 +90,10 @@ static class Ui
 
     /// <summary>
     /// Starts the program in a process of its own with the given arguments, and waits for a window
-    /// with the given name; false when it does not come.
+    /// with the given name; false when it does not come. Keys given are then typed into that
+    /// window, and the program runs until done holds, for ten seconds at most.
     /// </summary>
-    public static bool Launch(string arguments, string window)
+    public static bool Launch(string arguments, string window, string keys = "", Func<bool> done = null)
     {
         string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../bin/Debug/net48/IxdeRex.exe"));
         ProcessStartInfo start = new ProcessStartInfo("mono", ("\"" + exe + "\" " + arguments).Trim());
@@ -97,15 +101,20 @@ static class Ui
         start.EnvironmentVariables["HOME"] = ChildHome ?? Path.Combine(Path.GetTempPath(), "ixderex-tests", "home-" + Guid.NewGuid());
         ChildHome = null;
         using (Process app = Process.Start(start))
-        using (Process search = Process.Start("xdotool", "search --sync --name -- \"" + window + "\""))
+        using (Process search = Process.Start("xdotool", "search --sync --onlyvisible --name -- \"" + window + "\"" + (keys == "" ? "" : " windowfocus --sync key --delay 200 " + keys)))
         {
             bool found = search.WaitForExit(20000);
             if (!found)
             {
                 search.Kill();
             }
+            Stopwatch clock = Stopwatch.StartNew();
+            while (found && done != null && !done() && clock.ElapsedMilliseconds < 10000)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
             app.Kill();
-            return found;
+            return found && (done == null || done());
         }
     }
 

@@ -28,7 +28,8 @@ public class UndoTests : IDisposable
     {
         foreach (TreeNode node in nodes)
         {
-            text.AppendLine(indent + node.GetType().Name + " " + node.Text + " | " + node.ToolTipText + " | " + (node.NodeFont == null ? "-" : node.NodeFont.Style.ToString()) + " " + node.ForeColor.ToArgb());
+            SearchSettings info = node.Tag as SearchSettings;
+            text.AppendLine(indent + node.GetType().Name + " " + node.Text + " | " + node.ToolTipText + " | " + (node.NodeFont == null ? "-" : node.NodeFont.Style.ToString()) + " " + node.ForeColor.ToArgb() + (info == null ? " -" : " locked " + info.IncludeSubfolders));
             Describe(node.Nodes, text, indent + "  ");
         }
     }
@@ -81,6 +82,7 @@ public class UndoTests : IDisposable
         Check(() => Ui.Insert(form, a, "New", "n", "i"));
         Select(c);
         Check(() => Ui.Click(form, "editNoteToolStripMenuItem1", Ui.Note("C2", "c notes", "us")));
+        Check(() => Ui.Click(form, "editNoteToolStripMenuItem1", Ui.Note("C2", "c notes", locked: true)));
         Check(() => Ui.Click(form, "italicToolStripMenuItem1"));
     }
 
@@ -89,8 +91,14 @@ public class UndoTests : IDisposable
     {
         Three();
         Select(b);
-        Check(() => Ui.Click(form, "editNoteToolStripMenuItem1", Ui.Note("https://example.com/b")));
+        string next = Tree.Nodes[2].Text + ((SearchSettings)Tree.Nodes[2].Tag).CreatedOn;
+        // The link takes the note's data and style; its neighbour keeps its own.
+        Check(() => Ui.Click(form, "editNoteToolStripMenuItem1", Ui.Note("https://example.com/b", style: "i")));
         Assert.IsType<FileTreeNode>(Tree.Nodes[1]);
+        Assert.True(Tree.Nodes[1].NodeFont.Italic);
+        Assert.Equal(((SearchSettings)b.Tag).CreatedOn, ((SearchSettings)Tree.Nodes[1].Tag).CreatedOn);
+        Assert.Equal(next, Tree.Nodes[2].Text + ((SearchSettings)Tree.Nodes[2].Tag).CreatedOn);
+        Assert.False(Tree.Nodes[2].NodeFont.Italic);
     }
 
     [Fact]
