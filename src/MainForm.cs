@@ -764,11 +764,8 @@ public sealed class MainForm : Form
             DialogResult result = MessageBox.Show(StringResources.DecodeString(-557457963), StringResources.DecodeString(-557458370), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
-                if (filePath == tempFile)
-                {
-                    filePath = String.Empty;
-                }
-                SaveNotes(filePath);
+                // Saves as File > save does, which asks for a name instead of using the temp file.
+                saveToolStripMenuItem_Click(null, null);
             }
             else if (result == DialogResult.Cancel)
             {
@@ -996,8 +993,8 @@ public sealed class MainForm : Form
         {
             return;
         }
-        // Autosave without a chosen file writes to the temp path. Save, close and the save question
-        // clear that path again before saving.
+        // Autosave without a chosen file writes to the temp path. Save (also from the save
+        // question) and close clear that path again before saving.
         if (filePath == String.Empty)
         {
             filePath = tempFile;
