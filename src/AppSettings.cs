@@ -76,11 +76,11 @@ public static class AppSettings
                     listValue += AppSettings.Files.GetItems()[i] + ";";
                 }
             }
-            // Booleans and the font size are stored as strings by SetValue. LoadSettings parses
-            // them back as strings.
+            // Booleans and the font size are stored as strings; the size is written in the invariant
+            // culture. LoadSettings parses them back as strings.
             reg.SetValue("recent-file_list", listValue);
             reg.SetValue("memo_font_name", AppSettings.displayFont.FontFamily.Name);
-            reg.SetValue("memo_font_size", AppSettings.displayFont.Size);
+            reg.SetValue("memo_font_size", AppSettings.displayFont.Size.ToString(System.Globalization.CultureInfo.InvariantCulture));
             reg.SetValue("memo_font_bold", AppSettings.displayFont.Bold);
             reg.SetValue("memo_font_italic", AppSettings.displayFont.Italic);
             reg.SetValue("memo_font_underline", AppSettings.displayFont.Underline);
@@ -149,9 +149,8 @@ public static class AppSettings
             string[] v = list.Split(';');
             AppSettings.displayColor = Color.FromArgb((int)reg.GetValue("memo_color", Color.Black.ToArgb()));
             string cn = (string)reg.GetValue("memo_font_name", "돋움체");
-            // float.Parse uses the current culture. The value was written with the culture's
-            // decimal separator, so changing the culture between runs can fail.
-            float cs = float.Parse((string)reg.GetValue("memo_font_size", "9"));
+            // Written and read in the invariant culture, so a change of culture between runs keeps it.
+            float cs = float.Parse((string)reg.GetValue("memo_font_size", "9"), System.Globalization.CultureInfo.InvariantCulture);
             bool cb = bool.Parse((string)reg.GetValue("memo_font_bold", "False"));
             bool ci = bool.Parse((string)reg.GetValue("memo_font_italic", "False"));
             bool cu = bool.Parse((string)reg.GetValue("memo_font_underline", "False"));

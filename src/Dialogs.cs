@@ -1005,7 +1005,7 @@ public sealed class StickyNoteForm: Form
         InitializeComponent();
 
         this.ownerForm = owner;
-        // Subscribes to the owner's move events; they stay attached as long as the owner lives.
+        // Subscribes to the owner's move events until this form is disposed.
         this.ownerForm.LocationChanged += new EventHandler(this.OwnerLocationChanged);
     }
 
@@ -1024,6 +1024,7 @@ public sealed class StickyNoteForm: Form
         {
             this.components.Dispose();
         }
+        this.ownerForm.LocationChanged -= new EventHandler(this.OwnerLocationChanged);
         base.Dispose(disposing);
     }
 

@@ -63,6 +63,7 @@ public sealed class DragDropMoveCommand : UndoCommand
 		{
 			return;
 		}
+		this.Applied = false; //Undone until the next Execute
 		//If the source node was a root node
 		if (this.originalParent == null)
 		{

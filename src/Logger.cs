@@ -135,6 +135,7 @@ public static class Logger
         // GetBaseException gives the innermost exception, so the messages of wrapping exceptions
         // are dropped.
         string message = exception.GetBaseException().Message;
+        lastException = exception;
 
         if (includeStackTrace)
         {

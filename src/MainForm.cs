@@ -211,6 +211,7 @@ public sealed class MainForm : Form
             if (SelectNode(note.titleText, node) != null)
             {
                 MessageBox.Show(StringResources.DecodeString(-557458052), StringResources.DecodeString(-557457989), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                note.Dispose();
                 return;
             }
 
@@ -526,7 +527,7 @@ public sealed class MainForm : Form
     /// <param name="withTag">Use this node as formatting source.</param>
     public void CopyNodeStyle(TreeNode parentAsTag, TreeNode withTag, bool recordAction, int action)
     {
-        ApplyNodeFont(parentAsTag, withTag.ForeColor, withTag.NodeFont.Bold, withTag.NodeFont.Italic, withTag.NodeFont.Underline, withTag.NodeFont.Strikeout, action);
+        ApplyNodeFont(parentAsTag, withTag.ForeColor, withTag.NodeFont.Bold, withTag.NodeFont.Italic, withTag.NodeFont.Underline, withTag.NodeFont.Strikeout, recordAction, action);
     }
 
     /// <summary>
@@ -950,6 +951,7 @@ public sealed class MainForm : Form
                         // its hint and nothing is decrypted.
                         if (title == String.Empty)
                         {
+                            prompt.Dispose();
                             return;
                         }
                         String notes = TextCipher.Decrypt(info.FolderPath, prompt.GetPassword());
@@ -960,6 +962,7 @@ public sealed class MainForm : Form
                         // selection moves away.
                         info.UseRegex = true;
                     }
+                    prompt.Dispose();
                 }
             }
             // The side window text is cleared first, so a note without a tooltip leaves it empty.
@@ -1417,9 +1420,11 @@ public sealed class MainForm : Form
                     // Passes the password on so the dialog can keep the note encrypted when it
                     // saves.
                     note.SetEncryption(true, prompt.GetPassword(), info.FileFilter);
+                    prompt.Dispose();
                 }
                 else
                 {
+                    prompt.Dispose();
                     note.Dispose();
                     note = null;
                     return;//Cancel
@@ -1427,6 +1432,7 @@ public sealed class MainForm : Form
             }
             else
             {
+                prompt.Dispose();
                 note.Dispose();
                 note = null;
                 return;//Cancel
@@ -1443,6 +1449,7 @@ public sealed class MainForm : Form
             if (searchNode != null && searchNode != noteTree.SelectedNode)
             {
                 MessageBox.Show(StringResources.DecodeString(-557458052), StringResources.DecodeString(-557457989), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                note.Dispose();
                 return;
             }
             //Action Node to record and share amongst actions.

@@ -109,7 +109,7 @@ public sealed class NodeDetailsDialog : Form
 		AutoScaleDimensions = new SizeF(6f, 13f);
 		AutoScaleMode = AutoScaleMode.Font;
 		CancelButton = closeButton;
-		ClientSize = new Size(379, 111);
+		ClientSize = new Size(379, 162);
 		Controls.Add(closeButton);
 		Controls.Add(modifiedTextBox);
 		Controls.Add(createdTextBox);

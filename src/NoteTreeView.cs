@@ -81,6 +81,7 @@ public sealed class NoteTreeView : TreeView
 		{
 			if (nodeAt != (TreeNode)this.hoverLinkNode) //Checks if the current node for use in over draws as stored in the treeview class.
 			{
+				this.hoverLinkNode?.SetColor(Color.Blue); //The link the mouse came from gets its normal colour back
 				this.hoverLinkNode = (FileTreeNode)nodeAt;
 				this.hoverLinkNode.SetColor(Color.DarkBlue);
 			}

@@ -34,6 +34,7 @@ public sealed class TextCipher
 		{
 			ICryptoTransform obj = tripleDes.CreateEncryptor();
 			result = obj.TransformFinalBlock(data, 0, data.Length);
+			obj.Dispose();
 		}
 		catch (CryptographicException ex)
 		{
@@ -75,6 +76,7 @@ public sealed class TextCipher
 		{
 			ICryptoTransform obj = tripleDes.CreateDecryptor();
 			result = obj.TransformFinalBlock(data, 0, data.Length);
+			obj.Dispose();
 		}
 		catch (CryptographicException cryptoException)
 		{

@@ -151,5 +151,9 @@ public class UndoTests : IDisposable
         string before = State();
         Drop(Tree.Nodes[0], Tree.Nodes[0]);
         Assert.Equal(before, State());
+        // Dropped onto its own parent, C stays, and the undo of that drop changes nothing.
+        Drop(Tree.Nodes[0].Nodes[0], Tree.Nodes[0]);
+        Key(Keys.Control | Keys.Z);
+        Assert.Equal(before, State());
     }
 }
