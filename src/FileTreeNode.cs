@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using System.Drawing;
 
+[System.Serializable] //The clipboard serializes a copied or cut link
 public sealed class FileTreeNode : TreeNode
 {
 	private string target = string.Empty;

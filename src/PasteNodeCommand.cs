@@ -14,7 +14,7 @@ public sealed class PasteNodeCommand : UndoCommand
 	//The equivelent of doing it
 	public override void Execute()
 	{
-		pastedNode = (TreeNode)Clipboard.GetData(StringResources.DecodeString(-557458181)); //Gets the data from the clipboard - which is a clone of the removed node.
+		pastedNode = pastedNode ?? (TreeNode)Clipboard.GetData(StringResources.DecodeString(-557458181)); //Gets the data from the clipboard - which is a clone of the removed node - once, so a redo puts back the same node.
 		if (this.pastedNode == null)
 		{
 			return;

@@ -79,6 +79,13 @@ public class MouseTests : IDisposable
         Tree.SelectedNode = null;
         Ui.Click(form, "pasteToolStripMenuItem1");
         Assert.Equal("A", Tree.Nodes[1].Text);
+
+        // A link goes through the clipboard and comes back a link.
+        Tree.SelectedNode = Ui.Insert(form, null, "https://example.com/l");
+        Ui.Click(form, "copyToolStripMenuItem1");
+        Tree.SelectedNode = null;
+        Ui.Click(form, "pasteToolStripMenuItem1");
+        Assert.Equal("https://example.com/l", ((FileTreeNode)Tree.Nodes[3]).GetTarget());
     }
 
     [Fact]

@@ -132,6 +132,13 @@ public class UndoTests : IDisposable
         Check(() => Ui.Click(form, "cutToolStripMenuItem1"));
         Select(a);
         Check(() => Ui.Click(form, "pasteToolStripMenuItem1"));
+        // A redo puts back the pasted note, whatever has been copied since the undo.
+        string pasted = State();
+        Key(Keys.Control | Keys.Z);
+        Select(c);
+        Ui.Click(form, "copyToolStripMenuItem1");
+        Key(Keys.Control | Keys.Shift | Keys.Z);
+        Assert.Equal(pasted, State());
     }
 
     void Drop(TreeNode source, TreeNode target)
