@@ -6,7 +6,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Windows.Forms;
 
-#region OptionsDialog -- 0
+#region OptionsDialog
 
 /// <summary>
 /// Dialog opzioni
@@ -89,7 +89,7 @@ public sealed partial class OptionsDialog: Form
 
 #endregion
 
-#region NodeMoveCommand -- 1
+#region NodeMoveCommand
 
 /// <summary>
 /// Comando di spostamento TreeNode
@@ -124,7 +124,7 @@ public sealed partial class NodeMoveCommand: UndoCommand
 
 #endregion
 
-#region EditTreeNodeToolTipCommand -- 2
+#region ToolTipCommand
 
 /// <summary>
 /// Comando di modifica tooltip TreeNode
@@ -154,7 +154,7 @@ public sealed partial class ToolTipCommand: UndoCommand
 
 #endregion
 
-#region ExplorerDialog -- 3
+#region HistoryFilterForm
 
 /// <summary>
 /// Dialog cerca in esplora lista
@@ -230,7 +230,7 @@ public sealed partial class HistoryFilterForm: Form
 
 #endregion
 
-#region AttrDialog -- 4
+#region TextStyleDialog
 
 /// <summary>
 /// Dialog attributi CheckBox o Nodo
@@ -915,7 +915,7 @@ public sealed class TextStyleDialog: Form
 
 #endregion
 
-#region TagSwapCommand -- 5
+#region TagSwapCommand
 
 /// <summary>
 /// Comando di modifica Tag TreeNode
@@ -974,7 +974,7 @@ public sealed class TagSwapCommand: UndoCommand
 
 #endregion
 
-#region NoteDialog -- 6
+#region StickyNoteForm
 
 /// <summary>
 /// Dialog note textbox
@@ -1098,7 +1098,7 @@ public sealed class StickyNoteForm: Form
 
 #endregion
 
-#region PassDialog -- 7
+#region PasswordPromptForm
 
 /// <summary>
 /// Dialog password
@@ -1234,7 +1234,7 @@ public sealed class PasswordPromptForm: Form
 
 #endregion
 
-#region RecentList -- 8
+#region MruList
 
 /// <summary>
 /// Lista file recenti
@@ -1337,7 +1337,7 @@ public sealed class MruList
 
 #endregion
 
-#region RemoveTreeNodeCommand -- 8
+#region NodeRemoveCommand
 
 /// <summary>
 /// Comando rimozione TreeNode
@@ -1398,7 +1398,7 @@ public sealed class NodeRemoveCommand : UndoCommand
 
 #endregion
 
-#region SetTreeNodeAttributesCommand -- 9
+#region NodeStyleCommand
 
 /// <summary>
 /// Comando di modifica attributi TreeNode

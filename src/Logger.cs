@@ -4,7 +4,7 @@ using System.Diagnostics;
 
 public static class Logger
 {
-    #region (변수)01. 내부적으로 사용할 변수들
+    #region 내부적으로 사용할 변수들
     /// <summary>
     /// Event Log - Source
     /// </summary>
