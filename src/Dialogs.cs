@@ -48,7 +48,7 @@ public sealed partial class OptionsDialog: Form
 
     public OptionsDialog(bool firstOption, bool secondOption, int recentCount)
     {
-        ru();
+        InitializeComponent();
 
         // Defaults to Cancel, so closing the window any other way than the OK path reports Cancel.
         DialogResult = System.Windows.Forms.DialogResult.Cancel;
@@ -59,7 +59,7 @@ public sealed partial class OptionsDialog: Form
         // and Maximum.
         recentCountUpDown.Value = recentCount;
 
-        cn(null, null); //Setta font
+        ShowFont(null, null); //Setta font
 
         // Gives the preview its own font instance instead of sharing TextFont.
         fontPreviewTextBox.Font = new Font(TextFont, TextFont.Style);
@@ -196,9 +196,10 @@ public sealed partial class HistoryFilterForm: Form
 
     public HistoryFilterForm()
     {
-        dp();
+        InitializeComponent();
 
-        // Selecting index 0 assumes both combo boxes already hold at least one item after dp.
+        // Selecting index 0 assumes both combo boxes already hold at least one item after
+        // InitializeComponent.
         periodComboBox.SelectedIndex = 0;
         filterComboBox.SelectedIndex = 0;
 

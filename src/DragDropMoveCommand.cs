@@ -8,13 +8,13 @@ public sealed class DragDropMoveCommand : UndoCommand
 	private TreeNode movedNode; //The cloned node. This has to be done as the original node reference will change once the source node is removed.
 	private TreeNode destination; //The destination
 	private int index; //The place of the source node among its siblings
-	public DragDropMoveCommand(TreeView t, TreeNode @as, TreeNode by)
-		: base(t)
+	public DragDropMoveCommand(TreeView treeView, TreeNode node, TreeNode destinationNode)
+		: base(treeView)
 	{
-		sourceNode = @as;
-		destination = by;
-		originalParent = @as.Parent;
-		index = @as.Index;
+		sourceNode = node;
+		destination = destinationNode;
+		originalParent = node.Parent;
+		index = node.Index;
 	}
 	//What to do - the equivelent of doing it
 	public override void Execute()

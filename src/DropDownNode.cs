@@ -8,24 +8,24 @@ public sealed class DropDownNode : TreeNode
 	public DropDownNode()
 	{
 	}
-	public DropDownNode(string t)
-	: base(t)
+	public DropDownNode(string text)
+	: base(text)
 	{
 	}
-	public DropDownNode(string t, TreeNode[] @as)
-	: base(t, @as)
+	public DropDownNode(string text, TreeNode[] children)
+	: base(text, children)
 	{
 	}
-	public DropDownNode(SerializationInfo t, StreamingContext @as)
-	: base(t, @as)
+	public DropDownNode(SerializationInfo info, StreamingContext context)
+	: base(info, context)
 	{
 	}
-	public DropDownNode(string t, int @as, int by)
-	: base(t, @as, by)
+	public DropDownNode(string text, int imageIndex, int selectedImageIndex)
+	: base(text, imageIndex, selectedImageIndex)
 	{
 	}
-	public DropDownNode(string t, int @as, int by, TreeNode[] @do)
-	: base(t, @as, by, @do)
+	public DropDownNode(string text, int imageIndex, int selectedImageIndex, TreeNode[] children)
+	: base(text, imageIndex, selectedImageIndex, children)
 	{
 	}
 	//Get the inner combo box
@@ -36,9 +36,9 @@ public sealed class DropDownNode : TreeNode
 		return this.editor;
 	}
 	//Set the inner combo box
-	public void SetEditor(ComboBox t)
+	public void SetEditor(ComboBox editor)
 	{
-		this.editor = t;
+		this.editor = editor;
 		//need to ensure it's always uneditable
 		this.editor.DropDownStyle = ComboBoxStyle.DropDownList;
 	}

@@ -9,28 +9,28 @@ public sealed class FileTreeNode : TreeNode
 	{
 		InitializeLink();
 	}
-	public FileTreeNode(string t)
-		: base(t)
+	public FileTreeNode(string text)
+		: base(text)
 	{
 		InitializeLink();
 	}
-	public FileTreeNode(string t, TreeNode[] @as)
-		: base(t, @as)
+	public FileTreeNode(string text, TreeNode[] children)
+		: base(text, children)
 	{
 		InitializeLink();
 	}
-	public FileTreeNode(System.Runtime.Serialization.SerializationInfo t, System.Runtime.Serialization.StreamingContext @as)
-		: base(t, @as)
+	public FileTreeNode(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+		: base(info, context)
 	{
 		InitializeLink();
 	}
-	public FileTreeNode(string t, int @as, int by)
-		: base(t, @as, by)
+	public FileTreeNode(string text, int imageIndex, int selectedImageIndex)
+		: base(text, imageIndex, selectedImageIndex)
 	{
 		InitializeLink();
 	}
-	public FileTreeNode(string t, int @as, int by, TreeNode[] @do)
-		: base(t, @as, by, @do)
+	public FileTreeNode(string text, int imageIndex, int selectedImageIndex, TreeNode[] children)
+		: base(text, imageIndex, selectedImageIndex, children)
 	{
 		InitializeLink();
 	}
@@ -46,9 +46,9 @@ public sealed class FileTreeNode : TreeNode
 		return target;
 	}
 	//Sets the uri
-	public void SetTarget(string t)
+	public void SetTarget(string target)
 	{
-		target = t;
+		this.target = target;
 	}
 	//Gets the colour of the node
 	public Color GetColor()
@@ -56,10 +56,10 @@ public sealed class FileTreeNode : TreeNode
 		return ForeColor;
 	}
 	//Sets the colour of the node
-	public void SetColor(Color t)
+	public void SetColor(Color color)
 	{
 		//It's not an emulation of a link-label unless it's blue by default.
-		if (t != Color.DarkBlue)
+		if (color != Color.DarkBlue)
 		{
 			ForeColor = Color.Blue;
 			return;
@@ -72,8 +72,8 @@ public sealed class FileTreeNode : TreeNode
 		return NodeFont;
 	}
 	//Sets the font of the node
-	public void SetFont(Font t)
+	public void SetFont(Font font)
 	{
-		NodeFont = new Font(t, FontStyle.Underline);
+		NodeFont = new Font(font, FontStyle.Underline);
 	}
 }

@@ -78,7 +78,7 @@ public sealed partial class HistoryFilterForm
     /// <summary>
     /// Designer layout.
     /// </summary>
-    private void dp()
+    private void InitializeComponent()
     {
         this.periodLabel = new Label();
         this.periodComboBox = new ComboBox();

@@ -76,9 +76,9 @@ public static class Logger
     /// <param name="title"></param>
     /// <param name="message"></param>
     /// <param name="msgboxDisplay"></param>
-    /// <param name="infomationType"></param>
+    /// <param name="entryType"></param>
     /// <param name="eventId"></param>
-    public static void Log(string title, string message, bool msgboxDisplay, EventLogEntryType infomationType, int eventId)
+    public static void Log(string title, string message, bool msgboxDisplay, EventLogEntryType entryType, int eventId)
     {
         // Checking or creating an event source can need administrator rights. Any exception here
         // propagates, and the event is not written.
@@ -90,7 +90,7 @@ public static class Logger
         }
 
         // The title and message are joined as "title: message" into one entry.
-        EventLog.WriteEntry(eventLogSource, title + ": " + message, infomationType, eventId);
+        EventLog.WriteEntry(eventLogSource, title + ": " + message, entryType, eventId);
 
         // lastMessage and lastDetails change only after a successful write.
         lastMessage = title;
@@ -102,10 +102,10 @@ public static class Logger
             // Warning.
             MessageBoxIcon alertImage = MessageBoxIcon.Stop;
 
-            if (infomationType == EventLogEntryType.Information) {
+            if (entryType == EventLogEntryType.Information) {
                 alertImage = MessageBoxIcon.Information;
             }
-            else if (infomationType == EventLogEntryType.Warning) {
+            else if (entryType == EventLogEntryType.Warning) {
                 alertImage = MessageBoxIcon.Warning;
             }
 

@@ -799,14 +799,14 @@ public sealed class MainForm : Form
             return;
         }
 
-        IxdeRex.NoteManager nodeson = IxdeRex.NoteManager.LoadXML(location);
+        IxdeRex.NoteManager manager = IxdeRex.NoteManager.LoadXML(location);
         // A broken or unreadable file has been reported already and leaves the tree as it was.
-        if (nodeson == null)
+        if (manager == null)
         {
             return;
         }
         //Populate Tree
-        nodeson.PopulateTreeView(noteTree, !merge);
+        manager.PopulateTreeView(noteTree, !merge);
 
         // A fresh load counts as having no pending changes, and a merge as a change.
         unsaved = !merge;

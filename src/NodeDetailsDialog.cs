@@ -33,13 +33,13 @@ public sealed class NodeDetailsDialog : Form
 		Close();
 	}
 
-	protected override void Dispose(bool t)
+	protected override void Dispose(bool disposing)
 	{
-		if (t && components != null)
+		if (disposing && components != null)
 		{
 			components.Dispose();
 		}
-		base.Dispose(t);
+		base.Dispose(disposing);
 	}
 	private void InitializeComponent()
 	{

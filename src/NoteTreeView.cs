@@ -40,11 +40,11 @@ public sealed class NoteTreeView : TreeView
 		while (current != previous);
 	}
 	//If a node is clicked
-	protected override void OnNodeMouseClick(TreeNodeMouseClickEventArgs t)
+	protected override void OnNodeMouseClick(TreeNodeMouseClickEventArgs e)
 	{
-		if (t.Node is DropDownNode && t.Button == System.Windows.Forms.MouseButtons.Left) //Checks if it's a ComboBoxTreeNode
+		if (e.Node is DropDownNode && e.Button == System.Windows.Forms.MouseButtons.Left) //Checks if it's a ComboBoxTreeNode
 		{
-			activeDropDownNode = (DropDownNode)t.Node;
+			activeDropDownNode = (DropDownNode)e.Node;
 			Controls.Add(activeDropDownNode.GetEditor()); //Add the combobox control to the TreeView
 			activeDropDownNode.GetEditor().SetBounds(activeDropDownNode.Bounds.X - 1, activeDropDownNode.Bounds.Y - 2, activeDropDownNode.Bounds.Width + 25, activeDropDownNode.Bounds.Height); //set the sizes of the combobox according to the node
 			activeDropDownNode.GetEditor().SelectedValueChanged += new EventHandler(OnEditorValueChanged); //Attatch the events
@@ -54,7 +54,7 @@ public sealed class NoteTreeView : TreeView
 			activeDropDownNode.GetEditor().DroppedDown = true;
 		}
 		//Checks if the node is the link label and whether SHIFT is down.
-		else if (t.Node is FileTreeNode && t.Node == hoverLinkNode && Control.ModifierKeys == Keys.Shift)
+		else if (e.Node is FileTreeNode && e.Node == hoverLinkNode && Control.ModifierKeys == Keys.Shift)
 		{
 			try
 			{
@@ -66,15 +66,15 @@ public sealed class NoteTreeView : TreeView
 				Logger.LogException(StringResources.DecodeString(-557461783), ex, true);
 			}
 		}
-		base.OnNodeMouseClick(t);
+		base.OnNodeMouseClick(e);
 	}
 	//if a node is double clicked
-	protected override void OnNodeMouseDoubleClick(TreeNodeMouseClickEventArgs t)
+	protected override void OnNodeMouseDoubleClick(TreeNodeMouseClickEventArgs e)
 	{
-		base.OnNodeMouseDoubleClick(t);
+		base.OnNodeMouseDoubleClick(e);
 	}
 	//If the mouse is moved
-	protected override void OnMouseMove(MouseEventArgs t)
+	protected override void OnMouseMove(MouseEventArgs e)
 	{
 		TreeNode nodeAt = GetNodeAt(PointToClient(Cursor.Position)); //Gets the node where the cursor is
 		if (nodeAt is FileTreeNode) //Checks if it's a link label
@@ -97,12 +97,12 @@ public sealed class NoteTreeView : TreeView
 
 			Cursor.Current = Cursors.Default;
 		}
-		base.OnMouseMove(t);
+		base.OnMouseMove(e);
 	}
 	//If the mouse leaves the treeview
-	protected override void OnMouseLeave(EventArgs t)
+	protected override void OnMouseLeave(EventArgs e)
 	{
-		base.OnMouseLeave(t);
+		base.OnMouseLeave(e);
 	}
 	//If the combobox value is changed
 	private void OnEditorValueChanged(object sender, EventArgs e)
@@ -122,10 +122,10 @@ public sealed class NoteTreeView : TreeView
 		CloseEditor();
 	}
 	//If the mouse wheel is scrolled
-	protected override void OnMouseWheel(MouseEventArgs t)
+	protected override void OnMouseWheel(MouseEventArgs e)
 	{
 		CloseEditor(); //Closes the combobox
-		base.OnMouseWheel(t);
+		base.OnMouseWheel(e);
 	}
 	//Closes the combobox and stores its text in the node
 	private void CloseEditor()

@@ -47,7 +47,7 @@ public sealed partial class OptionsDialog
     /// <summary>
     /// Shows TextFont and TextColor in the preview.
     /// </summary>
-    private void cn(object sender, EventArgs e)
+    private void ShowFont(object sender, EventArgs e)
     {
         this.fontPreviewTextBox.Text = this.TextFont.Name + ", " + this.TextFont.SizeInPoints;
         this.fontPreviewTextBox.Font = this.TextFont;
@@ -62,7 +62,7 @@ public sealed partial class OptionsDialog
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 this.TextFont = dialog.Font;
-                cn(null, null);
+                ShowFont(null, null);
             }
         }
     }
@@ -75,7 +75,7 @@ public sealed partial class OptionsDialog
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 this.TextColor = dialog.Color;
-                cn(null, null);
+                ShowFont(null, null);
             }
         }
     }
@@ -91,7 +91,7 @@ public sealed partial class OptionsDialog
     /// <summary>
     /// Designer layout.
     /// </summary>
-    private void ru()
+    private void InitializeComponent()
     {
         this.okButton = new Button();
         this.cancelButton = new Button();

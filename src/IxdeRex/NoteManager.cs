@@ -28,23 +28,23 @@ namespace IxdeRex
             Notes.Clear();
             Notes = null;
         }
-        public void PopulateTreeView(TreeView t)
+        public void PopulateTreeView(TreeView treeView)
         {
-            this.PopulateTreeView(t, true);
+            this.PopulateTreeView(treeView, true);
         }
         /// <summary>
         /// Each note adds its own subtree. With clearFirst false, the notes are appended after the
         /// nodes already in the tree.
         /// </summary>
-        public void PopulateTreeView(TreeView t, bool clearFirst)
+        public void PopulateTreeView(TreeView treeView, bool clearFirst)
         {
             if (clearFirst)
             {
-                t.Nodes.Clear();
+                treeView.Nodes.Clear();
             }
-            foreach (NoteItem ni in this.Notes)
+            foreach (NoteItem item in this.Notes)
             {
-                ni.PopulateTreeView(null, t);
+                item.PopulateTreeView(null, treeView);
             }
         }
         /// <summary>
