@@ -13,16 +13,16 @@ public static class AppSettings
     public static string DataFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
     public static Point windowLocation = Point.Empty;
     public static Size windowSize = Size.Empty;
-    public static Point dialogLocation = Point.Empty;
-    public static Size dialogSize = Size.Empty;
-    public static int layoutMode = 0;
-    public static bool sortByName = false;
-    public static bool includeSubfolders = false;
-    public static bool useRegex = false;
+    public static Point noteWindowLocation = Point.Empty;
+    public static Size noteWindowSize = Size.Empty;
+    public static int tooltipMode = 0;
+    public static bool showTooltips = false;
+    public static bool reopenLastFile = false;
+    public static bool autosave = false;
     /// <summary>
     /// maxHistory is not written or read by SaveSettings or LoadSettings.
     /// </summary>
-    public static int maxResults = 5;
+    public static int autosaveMinutes = 5;
     public static int maxHistory = 5;
     /// <summary>
     /// The default size is 10, but when the key is missing LoadSettings falls back to 9.
@@ -30,7 +30,7 @@ public static class AppSettings
     public static Font displayFont = new Font("돋움체", 10, FontStyle.Regular);
     public static Color displayColor = Color.Black;
     public static bool startWithWindows = false;
-    public static bool highlightMatches = false;
+    public static bool startMinimized = false;
 
     /// <summary>
     /// 설정 값 적용
@@ -56,17 +56,17 @@ public static class AppSettings
             reg.SetValue("form1_location_y", AppSettings.windowLocation.Y);
             reg.SetValue("form1_size_w", AppSettings.windowSize.Width);
             reg.SetValue("form1_size_h", AppSettings.windowSize.Height);
-            reg.SetValue("toolWindow_location_x", AppSettings.dialogLocation.X);
-            reg.SetValue("toolWindow_location_y", AppSettings.dialogLocation.Y);
-            reg.SetValue("toolWindow_size_w", AppSettings.dialogSize.Width);
-            reg.SetValue("toolWindow_size_h", AppSettings.dialogSize.Height);
-            reg.SetValue("form1_state", AppSettings.layoutMode);
+            reg.SetValue("toolWindow_location_x", AppSettings.noteWindowLocation.X);
+            reg.SetValue("toolWindow_location_y", AppSettings.noteWindowLocation.Y);
+            reg.SetValue("toolWindow_size_w", AppSettings.noteWindowSize.Width);
+            reg.SetValue("toolWindow_size_h", AppSettings.noteWindowSize.Height);
+            reg.SetValue("form1_state", AppSettings.tooltipMode);
             // The registry value names don't match these field names. Reads and writes must use
             // the same names to round-trip.
-            reg.SetValue("datatreeview_visible", AppSettings.sortByName);
-            reg.SetValue("memo_reopen", AppSettings.includeSubfolders);
-            reg.SetValue("web_reopen", AppSettings.useRegex);
-            reg.SetValue("daum_dic_size", AppSettings.maxResults);
+            reg.SetValue("datatreeview_visible", AppSettings.showTooltips);
+            reg.SetValue("memo_reopen", AppSettings.reopenLastFile);
+            reg.SetValue("web_reopen", AppSettings.autosave);
+            reg.SetValue("daum_dic_size", AppSettings.autosaveMinutes);
 
             // Each non-blank entry is followed by ";", for example "a.txt;b.txt;". Paths that
             // contain ";" would be split apart on load.
@@ -86,7 +86,7 @@ public static class AppSettings
             reg.SetValue("memo_font_underline", AppSettings.displayFont.Underline);
             reg.SetValue("memo_font_strikeout", AppSettings.displayFont.Strikeout);
             reg.SetValue("memo_color", AppSettings.displayColor.ToArgb());
-            reg.SetValue("open_one_instance", AppSettings.highlightMatches);
+            reg.SetValue("open_one_instance", AppSettings.startMinimized);
 
             reg.Close();
 
@@ -133,16 +133,16 @@ public static class AppSettings
             AppSettings.windowLocation.Y = (int)reg.GetValue("form1_location_y", 0);
             AppSettings.windowSize.Width = (int)reg.GetValue("form1_size_w", 0);
             AppSettings.windowSize.Height = (int)reg.GetValue("form1_size_h", 0);
-            AppSettings.dialogLocation.X = (int)reg.GetValue("toolWindow_location_x", 0);
-            AppSettings.dialogLocation.Y = (int)reg.GetValue("toolWindow_location_y", 0);
-            AppSettings.dialogSize.Width = (int)reg.GetValue("toolWindow_size_w", 0);
-            AppSettings.dialogSize.Height = (int)reg.GetValue("toolWindow_size_h", 0);
-            AppSettings.layoutMode = (int)reg.GetValue("form1_state", 0);
+            AppSettings.noteWindowLocation.X = (int)reg.GetValue("toolWindow_location_x", 0);
+            AppSettings.noteWindowLocation.Y = (int)reg.GetValue("toolWindow_location_y", 0);
+            AppSettings.noteWindowSize.Width = (int)reg.GetValue("toolWindow_size_w", 0);
+            AppSettings.noteWindowSize.Height = (int)reg.GetValue("toolWindow_size_h", 0);
+            AppSettings.tooltipMode = (int)reg.GetValue("form1_state", 0);
             // bool.Parse accepts the "True"/"False" strings that SetValue writes for bool.
-            AppSettings.sortByName = bool.Parse((string)reg.GetValue("datatreeview_visible", "False"));
-            AppSettings.includeSubfolders = bool.Parse((string)reg.GetValue("memo_reopen", "False"));
-            AppSettings.useRegex = bool.Parse((string)reg.GetValue("web_reopen", "False"));
-            AppSettings.maxResults = (int)reg.GetValue("daum_dic_size", 5);
+            AppSettings.showTooltips = bool.Parse((string)reg.GetValue("datatreeview_visible", "False"));
+            AppSettings.reopenLastFile = bool.Parse((string)reg.GetValue("memo_reopen", "False"));
+            AppSettings.autosave = bool.Parse((string)reg.GetValue("web_reopen", "False"));
+            AppSettings.autosaveMinutes = (int)reg.GetValue("daum_dic_size", 5);
 
             string list = (string)reg.GetValue("recent-file_list", string.Empty);
 
@@ -174,7 +174,7 @@ public static class AppSettings
             }
 
             AppSettings.displayFont = new Font(cn, cs, fs);
-            AppSettings.highlightMatches = bool.Parse((string)reg.GetValue("open_one_instance", "False"));
+            AppSettings.startMinimized = bool.Parse((string)reg.GetValue("open_one_instance", "False"));
 
             if (v.Length > 0) {
                 // Entries are added in reverse order, which assumes Add puts the newest first so

@@ -21,14 +21,14 @@ public sealed partial class OptionsDialog: Form
     private Button okButton;
     private Button cancelButton;
     private GroupBox generalGroupBox;
-    private CheckBox thirdOptionCheckBox;
-    private CheckBox fourthOptionCheckBox;
+    private CheckBox startWithWindowsCheckBox;
+    private CheckBox startMinimizedCheckBox;
     private Button recentButton;
     private Label recentLabel;
-    private NumericUpDown recentCountUpDown;
-    private Label recentCountLabel;
-    private CheckBox secondOptionCheckBox;
-    private CheckBox firstOptionCheckBox;
+    private NumericUpDown autosaveMinutesUpDown;
+    private Label autosaveMinutesLabel;
+    private CheckBox autosaveCheckBox;
+    private CheckBox reopenLastFileCheckBox;
     private GroupBox fontGroupBox;
     private Button colorButton;
     private TextBox fontPreviewTextBox;
@@ -46,18 +46,18 @@ public sealed partial class OptionsDialog: Form
 
     #region Constructors
 
-    public OptionsDialog(bool firstOption, bool secondOption, int recentCount)
+    public OptionsDialog(bool reopenLastFile, bool autosave, int autosaveMinutes)
     {
         InitializeComponent();
 
         // Defaults to Cancel, so closing the window any other way than the OK path reports Cancel.
         DialogResult = System.Windows.Forms.DialogResult.Cancel;
 
-        firstOptionCheckBox.Checked = firstOption;
-        secondOptionCheckBox.Checked = secondOption;
-        // NumericUpDown throws ArgumentOutOfRangeException if recentCount is outside its Minimum
-        // and Maximum.
-        recentCountUpDown.Value = recentCount;
+        reopenLastFileCheckBox.Checked = reopenLastFile;
+        autosaveCheckBox.Checked = autosave;
+        // NumericUpDown throws ArgumentOutOfRangeException if autosaveMinutes is outside its
+        // Minimum and Maximum.
+        autosaveMinutesUpDown.Value = autosaveMinutes;
 
         ShowFont(null, null); //Setta font
 

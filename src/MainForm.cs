@@ -78,7 +78,7 @@ public sealed class MainForm : Form
                 LoadXML(tempFile);
             }
         }
-        else if (AppSettings.includeSubfolders && AppSettings.Files.GetItems().Count > 0)
+        else if (AppSettings.reopenLastFile && AppSettings.Files.GetItems().Count > 0)
         {
             filePath = AppSettings.Files.GetItems()[0];
             LoadXML(AppSettings.Files.GetItems()[0]);
@@ -87,7 +87,7 @@ public sealed class MainForm : Form
         // The side window is created after any file load, but before the layout mode decides
         // whether it is visible.
         findForm = new StickyNoteForm(this);
-        switch (AppSettings.layoutMode)
+        switch (AppSettings.tooltipMode)
         {
             case 1:
                 tooltipWindowToolStripMenuItem.Checked = true;
@@ -107,34 +107,34 @@ public sealed class MainForm : Form
         findForm.Left = Left + Width;
         findForm.Top = Top;
         findForm.Height = Height;
-        if (AppSettings.dialogLocation != Point.Empty)
+        if (AppSettings.noteWindowLocation != Point.Empty)
         {
             findForm.StartPosition = FormStartPosition.Manual;
-            findForm.Location = AppSettings.dialogLocation;
+            findForm.Location = AppSettings.noteWindowLocation;
         }
-        if (AppSettings.dialogSize != Size.Empty)
+        if (AppSettings.noteWindowSize != Size.Empty)
         {
-            findForm.Size = AppSettings.dialogSize;
+            findForm.Size = AppSettings.noteWindowSize;
         }
         // Its location and size are written back to settings whenever they change, so the next
         // start restores them.
         findForm.FormClosing += new FormClosingEventHandler(findWindow_FormClosing);
         findForm.LocationChanged += new EventHandler(findWindow_LocationChanged);
         findForm.SizeChanged += new EventHandler(findWindow_SizeChanged);
-        showTooltipsToolStripMenuItem.Checked = AppSettings.sortByName;
-        noteTree.ShowNodeToolTips = AppSettings.sortByName;
+        showTooltipsToolStripMenuItem.Checked = AppSettings.showTooltips;
+        noteTree.ShowNodeToolTips = AppSettings.showTooltips;
 
-        // maxResults is read as minutes. For example, 5 gives 5 * 60 * 1000 = 300000 ms. The
+        // autosaveMinutes is in minutes. For example, 5 gives 5 * 60 * 1000 = 300000 ms. The
         // product is an int, so values above 35791 overflow. A Windows Forms Timer needs an
         // Interval of at least 1, so the setting must be 1 or more.
-        autosaveTimer.Interval = AppSettings.maxResults * 60 * 1000;
-        autosaveTimer.Enabled = AppSettings.useRegex;
+        autosaveTimer.Interval = AppSettings.autosaveMinutes * 60 * 1000;
+        autosaveTimer.Enabled = AppSettings.autosave;
 
         actionManager = new UndoManager();
         noteTree.Focus();//Set focus on the tree.
 
         // Starting minimized triggers Resize, which hides the form to the tray.
-        if (AppSettings.highlightMatches)
+        if (AppSettings.startMinimized)
         {
             WindowState = FormWindowState.Minimized;
         }
@@ -142,12 +142,12 @@ public sealed class MainForm : Form
 
     private void findWindow_SizeChanged(object sender, EventArgs e)
     {
-        AppSettings.dialogSize = findForm.Size;
+        AppSettings.noteWindowSize = findForm.Size;
     }
 
     private void findWindow_LocationChanged(object sender, EventArgs e)
     {
-        AppSettings.dialogLocation = findForm.Location;
+        AppSettings.noteWindowLocation = findForm.Location;
     }
 
     void MainForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -1620,7 +1620,7 @@ public sealed class MainForm : Form
     {
         showTooltipsToolStripMenuItem.Checked = !showTooltipsToolStripMenuItem.Checked;
         noteTree.ShowNodeToolTips = showTooltipsToolStripMenuItem.Checked;
-        AppSettings.sortByName = showTooltipsToolStripMenuItem.Checked;
+        AppSettings.showTooltips = showTooltipsToolStripMenuItem.Checked;
     }
 
     private void appendTooltipToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1634,9 +1634,9 @@ public sealed class MainForm : Form
         tooltipWindowToolStripMenuItem.Checked = false;
         useSearchPanelToolStripMenuItem.Checked = false;
         findForm.Visible = false;
-        // layoutMode is stored as 0 for hover, 1 for window and 2 for panel. The constructor
+        // tooltipMode is stored as 0 for hover, 1 for window and 2 for panel. The constructor
         // switch reads the same numbers.
-        AppSettings.layoutMode = 0;
+        AppSettings.tooltipMode = 0;
     }
 
     private void editToolStripMenuItem1_Click(object sender, EventArgs e)
@@ -1655,7 +1655,7 @@ public sealed class MainForm : Form
             findForm.Visible = true;
             findForm.noteBox.Text = noteTree.SelectedNode.ToolTipText;
         }
-        AppSettings.layoutMode = 1;
+        AppSettings.tooltipMode = 1;
     }
 
     private void findToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1669,7 +1669,7 @@ public sealed class MainForm : Form
         {
             findForm.noteBox.Text = noteTree.SelectedNode.ToolTipText;
         }
-        AppSettings.layoutMode = 2;
+        AppSettings.tooltipMode = 2;
     }
     #endregion ToolTips - Main Menu
 
@@ -1715,27 +1715,27 @@ public sealed class MainForm : Form
     #region Options Menu
     private void optionsToolStripMenuItem_Click(object sender, EventArgs e)
     {
-        OptionsDialog options = new OptionsDialog(AppSettings.includeSubfolders, AppSettings.useRegex, AppSettings.maxResults);
+        OptionsDialog options = new OptionsDialog(AppSettings.reopenLastFile, AppSettings.autosave, AppSettings.autosaveMinutes);
         options.TextFont = AppSettings.displayFont;
         options.TextColor = AppSettings.displayColor;
         options.SetStartWithWindows(AppSettings.startWithWindows);
-        options.SetHighlightMatches(AppSettings.highlightMatches);
+        options.SetStartMinimized(AppSettings.startMinimized);
         if (options.ShowDialog() == DialogResult.OK)
         {
-            AppSettings.includeSubfolders = options.GetIncludeSubfolders();
-            AppSettings.useRegex = options.GetUseRegex();
-            AppSettings.maxResults = options.GetMaxResults();
+            AppSettings.reopenLastFile = options.GetReopenLastFile();
+            AppSettings.autosave = options.GetAutosave();
+            AppSettings.autosaveMinutes = options.GetAutosaveMinutes();
 
             // Same minutes-to-milliseconds conversion as at startup. For example, 2 gives 120000
             // ms. Both places must stay in step.
-            autosaveTimer.Interval = AppSettings.maxResults * 60 * 1000;
-            autosaveTimer.Enabled = AppSettings.useRegex;
+            autosaveTimer.Interval = AppSettings.autosaveMinutes * 60 * 1000;
+            autosaveTimer.Enabled = AppSettings.autosave;
 
             // The font is cloned because the dialog is disposed right after.
             AppSettings.displayFont = (Font)options.TextFont.Clone();
             AppSettings.displayColor = options.TextColor;
 
-            AppSettings.highlightMatches = options.GetHighlightMatches();
+            AppSettings.startMinimized = options.GetStartMinimized();
             AppSettings.startWithWindows = options.GetStartWithWindows();
         }
         options.Dispose();

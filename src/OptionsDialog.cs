@@ -3,45 +3,44 @@ using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// Options: the first option reopens the last file at start, the second turns the autosave on,
-/// the up-down holds the autosave minutes, the third starts the program with the system and the
-/// fourth starts it minimised to the tray. The font group picks the default note font and colour.
+/// Options: reopen the last file at start, autosave and its minutes, start with the system and
+/// start minimised to the tray. The font group picks the default note font and colour.
 /// </summary>
 public sealed partial class OptionsDialog
 {
     public void SetStartWithWindows(bool value)
     {
-        this.thirdOptionCheckBox.Checked = value;
+        this.startWithWindowsCheckBox.Checked = value;
     }
 
-    public void SetHighlightMatches(bool value)
+    public void SetStartMinimized(bool value)
     {
-        this.fourthOptionCheckBox.Checked = value;
+        this.startMinimizedCheckBox.Checked = value;
     }
 
-    public bool GetIncludeSubfolders()
+    public bool GetReopenLastFile()
     {
-        return this.firstOptionCheckBox.Checked;
+        return this.reopenLastFileCheckBox.Checked;
     }
 
-    public bool GetUseRegex()
+    public bool GetAutosave()
     {
-        return this.secondOptionCheckBox.Checked;
+        return this.autosaveCheckBox.Checked;
     }
 
-    public int GetMaxResults()
+    public int GetAutosaveMinutes()
     {
-        return (int)this.recentCountUpDown.Value;
+        return (int)this.autosaveMinutesUpDown.Value;
     }
 
     public bool GetStartWithWindows()
     {
-        return this.thirdOptionCheckBox.Checked;
+        return this.startWithWindowsCheckBox.Checked;
     }
 
-    public bool GetHighlightMatches()
+    public bool GetStartMinimized()
     {
-        return this.fourthOptionCheckBox.Checked;
+        return this.startMinimizedCheckBox.Checked;
     }
 
     /// <summary>
@@ -96,56 +95,56 @@ public sealed partial class OptionsDialog
         this.okButton = new Button();
         this.cancelButton = new Button();
         this.generalGroupBox = new GroupBox();
-        this.firstOptionCheckBox = new CheckBox();
-        this.secondOptionCheckBox = new CheckBox();
-        this.recentCountLabel = new Label();
-        this.recentCountUpDown = new NumericUpDown();
-        this.thirdOptionCheckBox = new CheckBox();
-        this.fourthOptionCheckBox = new CheckBox();
+        this.reopenLastFileCheckBox = new CheckBox();
+        this.autosaveCheckBox = new CheckBox();
+        this.autosaveMinutesLabel = new Label();
+        this.autosaveMinutesUpDown = new NumericUpDown();
+        this.startWithWindowsCheckBox = new CheckBox();
+        this.startMinimizedCheckBox = new CheckBox();
         this.recentLabel = new Label();
         this.recentButton = new Button();
         this.fontGroupBox = new GroupBox();
         this.fontPreviewTextBox = new TextBox();
         this.fontButton = new Button();
         this.colorButton = new Button();
-        ((System.ComponentModel.ISupportInitialize)(this.recentCountUpDown)).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)(this.autosaveMinutesUpDown)).BeginInit();
         this.generalGroupBox.SuspendLayout();
         this.fontGroupBox.SuspendLayout();
         this.SuspendLayout();
         // 
         // generalGroupBox
         // 
-        this.generalGroupBox.Controls.Add(this.firstOptionCheckBox);
-        this.generalGroupBox.Controls.Add(this.secondOptionCheckBox);
-        this.generalGroupBox.Controls.Add(this.recentCountLabel);
-        this.generalGroupBox.Controls.Add(this.recentCountUpDown);
-        this.generalGroupBox.Controls.Add(this.thirdOptionCheckBox);
-        this.generalGroupBox.Controls.Add(this.fourthOptionCheckBox);
+        this.generalGroupBox.Controls.Add(this.reopenLastFileCheckBox);
+        this.generalGroupBox.Controls.Add(this.autosaveCheckBox);
+        this.generalGroupBox.Controls.Add(this.autosaveMinutesLabel);
+        this.generalGroupBox.Controls.Add(this.autosaveMinutesUpDown);
+        this.generalGroupBox.Controls.Add(this.startWithWindowsCheckBox);
+        this.generalGroupBox.Controls.Add(this.startMinimizedCheckBox);
         this.generalGroupBox.Controls.Add(this.recentLabel);
         this.generalGroupBox.Controls.Add(this.recentButton);
         this.generalGroupBox.Location = new Point(12, 12);
         this.generalGroupBox.Size = new Size(330, 170);
         this.generalGroupBox.Text = "General";
-        this.firstOptionCheckBox.Location = new Point(10, 20);
-        this.firstOptionCheckBox.Size = new Size(310, 20);
-        this.firstOptionCheckBox.Text = "Reopen the last file at start";
-        this.secondOptionCheckBox.Location = new Point(10, 44);
-        this.secondOptionCheckBox.Size = new Size(310, 20);
-        this.secondOptionCheckBox.Text = "Autosave";
-        this.recentCountLabel.Location = new Point(28, 70);
-        this.recentCountLabel.Size = new Size(170, 20);
-        this.recentCountLabel.Text = "Minutes between autosaves";
+        this.reopenLastFileCheckBox.Location = new Point(10, 20);
+        this.reopenLastFileCheckBox.Size = new Size(310, 20);
+        this.reopenLastFileCheckBox.Text = "Reopen the last file at start";
+        this.autosaveCheckBox.Location = new Point(10, 44);
+        this.autosaveCheckBox.Size = new Size(310, 20);
+        this.autosaveCheckBox.Text = "Autosave";
+        this.autosaveMinutesLabel.Location = new Point(28, 70);
+        this.autosaveMinutesLabel.Size = new Size(170, 20);
+        this.autosaveMinutesLabel.Text = "Minutes between autosaves";
         // Minutes are multiplied by 60000 into an int timer interval, so they stay 1 to 35791.
-        this.recentCountUpDown.Location = new Point(200, 68);
-        this.recentCountUpDown.Size = new Size(70, 20);
-        this.recentCountUpDown.Minimum = 1;
-        this.recentCountUpDown.Maximum = 35791;
-        this.thirdOptionCheckBox.Location = new Point(10, 94);
-        this.thirdOptionCheckBox.Size = new Size(310, 20);
-        this.thirdOptionCheckBox.Text = "Start with the system";
-        this.fourthOptionCheckBox.Location = new Point(10, 118);
-        this.fourthOptionCheckBox.Size = new Size(310, 20);
-        this.fourthOptionCheckBox.Text = "Start minimised to the tray";
+        this.autosaveMinutesUpDown.Location = new Point(200, 68);
+        this.autosaveMinutesUpDown.Size = new Size(70, 20);
+        this.autosaveMinutesUpDown.Minimum = 1;
+        this.autosaveMinutesUpDown.Maximum = 35791;
+        this.startWithWindowsCheckBox.Location = new Point(10, 94);
+        this.startWithWindowsCheckBox.Size = new Size(310, 20);
+        this.startWithWindowsCheckBox.Text = "Start with the system";
+        this.startMinimizedCheckBox.Location = new Point(10, 118);
+        this.startMinimizedCheckBox.Size = new Size(310, 20);
+        this.startMinimizedCheckBox.Text = "Start minimised to the tray";
         this.recentLabel.Location = new Point(10, 144);
         this.recentLabel.Size = new Size(170, 20);
         this.recentLabel.Text = "Recent files";
@@ -198,7 +197,7 @@ public sealed partial class OptionsDialog
         this.ShowInTaskbar = false;
         this.StartPosition = FormStartPosition.CenterParent;
         this.Text = "Options";
-        ((System.ComponentModel.ISupportInitialize)(this.recentCountUpDown)).EndInit();
+        ((System.ComponentModel.ISupportInitialize)(this.autosaveMinutesUpDown)).EndInit();
         this.generalGroupBox.ResumeLayout(false);
         this.fontGroupBox.ResumeLayout(false);
         this.fontGroupBox.PerformLayout();

@@ -187,8 +187,8 @@ public class FileTests : IDisposable
     {
         Ui.Click(form, "optionsToolStripMenuItem", f =>
         {
-            Ui.Get<CheckBox>(f, "secondOptionCheckBox").Checked = true;
-            Ui.Get<NumericUpDown>(f, "recentCountUpDown").Value = 2;
+            Ui.Get<CheckBox>(f, "autosaveCheckBox").Checked = true;
+            Ui.Get<NumericUpDown>(f, "autosaveMinutesUpDown").Value = 2;
             Ui.Get<Button>(f, "okButton").PerformClick();
         });
         Timer timer = Ui.Get<Timer>(form, "autosaveTimer");

@@ -21,11 +21,11 @@ public class OptionsTests : IDisposable
         Font font = new Font(FontFamily.GenericSerif, 12, FontStyle.Italic);
         Ui.Click(form, "optionsToolStripMenuItem", f =>
         {
-            Ui.Get<CheckBox>(f, "firstOptionCheckBox").Checked = true;
-            Ui.Get<CheckBox>(f, "secondOptionCheckBox").Checked = true;
-            Ui.Get<NumericUpDown>(f, "recentCountUpDown").Value = 7;
-            Ui.Get<CheckBox>(f, "thirdOptionCheckBox").Checked = true;
-            Ui.Get<CheckBox>(f, "fourthOptionCheckBox").Checked = true;
+            Ui.Get<CheckBox>(f, "reopenLastFileCheckBox").Checked = true;
+            Ui.Get<CheckBox>(f, "autosaveCheckBox").Checked = true;
+            Ui.Get<NumericUpDown>(f, "autosaveMinutesUpDown").Value = 7;
+            Ui.Get<CheckBox>(f, "startWithWindowsCheckBox").Checked = true;
+            Ui.Get<CheckBox>(f, "startMinimizedCheckBox").Checked = true;
             Ui.Set(f, "TextFont", font);
             Ui.Set(f, "TextColor", Color.Red);
             Ui.Get<Button>(f, "okButton").PerformClick();
@@ -41,14 +41,14 @@ public class OptionsTests : IDisposable
         Assert.False(form.Visible);
         Ui.Click(form, "optionsToolStripMenuItem", f =>
         {
-            Assert.True(Ui.Get<CheckBox>(f, "firstOptionCheckBox").Checked);
-            Assert.True(Ui.Get<CheckBox>(f, "secondOptionCheckBox").Checked);
-            Assert.Equal(7, Ui.Get<NumericUpDown>(f, "recentCountUpDown").Value);
-            Assert.True(Ui.Get<CheckBox>(f, "thirdOptionCheckBox").Checked);
-            Assert.True(Ui.Get<CheckBox>(f, "fourthOptionCheckBox").Checked);
+            Assert.True(Ui.Get<CheckBox>(f, "reopenLastFileCheckBox").Checked);
+            Assert.True(Ui.Get<CheckBox>(f, "autosaveCheckBox").Checked);
+            Assert.Equal(7, Ui.Get<NumericUpDown>(f, "autosaveMinutesUpDown").Value);
+            Assert.True(Ui.Get<CheckBox>(f, "startWithWindowsCheckBox").Checked);
+            Assert.True(Ui.Get<CheckBox>(f, "startMinimizedCheckBox").Checked);
             Assert.Equal(font.Name, Ui.Get<Font>(f, "TextFont").Name);
             // Cancel changes nothing.
-            Ui.Get<CheckBox>(f, "secondOptionCheckBox").Checked = false;
+            Ui.Get<CheckBox>(f, "autosaveCheckBox").Checked = false;
             Ui.Get<Button>(f, "cancelButton").PerformClick();
         });
         Assert.True(Ui.Get<Timer>(form, "autosaveTimer").Enabled);
