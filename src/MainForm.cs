@@ -6,13 +6,13 @@ using System.Windows.Forms;
 using System.IO;
 
 /// <summary>
-/// Main window for the note tree. The unsaved flag works in reverse: true means nothing is pending,
+/// Main window for the note tree. The saved flag is true while nothing is pending,
 /// and every edit sets it to false. The close prompt, the SaveFileCheck prompt and the autosave all
 /// depend on this. Every undoable change goes through actionManager.
 /// </summary>
 public sealed class MainForm : Form
 {
-    private StickyNoteForm findForm;
+    private StickyNoteForm noteWindow;
     private UndoManager actionManager;
     private FormWindowState prevState;
     private TreeNode prevNode;
@@ -28,10 +28,9 @@ public sealed class MainForm : Form
     private Font defFont = new Font(FontFamily.GenericSansSerif, 8.25f);
     /// <summary>
     /// Starts true, meaning no pending changes. Edits set it to false, and loading a file (not a
-    /// merge) sets it back to true. Keep this direction if you touch the close and open prompts,
-    /// which test !unsaved.
+    /// merge) sets it back to true. The close and open prompts test !saved.
     /// </summary>
-    private bool unsaved = true;
+    private bool saved = true;
     /// <summary>
     /// Path for the currently open file.
     /// </summary>
@@ -86,41 +85,41 @@ public sealed class MainForm : Form
 
         // The side window is created after any file load, but before the layout mode decides
         // whether it is visible.
-        findForm = new StickyNoteForm(this);
+        noteWindow = new StickyNoteForm(this);
         switch (AppSettings.tooltipMode)
         {
             case 1:
                 tooltipWindowToolStripMenuItem.Checked = true;
-                findForm.Visible = false;
+                noteWindow.Visible = false;
                 break;
             case 2:
-                useSearchPanelToolStripMenuItem.Checked = true;
-                findForm.Visible = true;
+                tooltipPanelToolStripMenuItem.Checked = true;
+                noteWindow.Visible = true;
                 break;
             default:
                 tooltipHoverToolStripMenuItem.Checked = true;
-                findForm.Visible = false;
+                noteWindow.Visible = false;
                 break;
         }
         // By default the side window sits flush against the main window's right edge with the same
         // height. A saved location or size then overrides that.
-        findForm.Left = Left + Width;
-        findForm.Top = Top;
-        findForm.Height = Height;
+        noteWindow.Left = Left + Width;
+        noteWindow.Top = Top;
+        noteWindow.Height = Height;
         if (AppSettings.noteWindowLocation != Point.Empty)
         {
-            findForm.StartPosition = FormStartPosition.Manual;
-            findForm.Location = AppSettings.noteWindowLocation;
+            noteWindow.StartPosition = FormStartPosition.Manual;
+            noteWindow.Location = AppSettings.noteWindowLocation;
         }
         if (AppSettings.noteWindowSize != Size.Empty)
         {
-            findForm.Size = AppSettings.noteWindowSize;
+            noteWindow.Size = AppSettings.noteWindowSize;
         }
         // Its location and size are written back to settings whenever they change, so the next
         // start restores them.
-        findForm.FormClosing += new FormClosingEventHandler(findWindow_FormClosing);
-        findForm.LocationChanged += new EventHandler(findWindow_LocationChanged);
-        findForm.SizeChanged += new EventHandler(findWindow_SizeChanged);
+        noteWindow.FormClosing += new FormClosingEventHandler(noteWindow_FormClosing);
+        noteWindow.LocationChanged += new EventHandler(noteWindow_LocationChanged);
+        noteWindow.SizeChanged += new EventHandler(noteWindow_SizeChanged);
         showTooltipsToolStripMenuItem.Checked = AppSettings.showTooltips;
         noteTree.ShowNodeToolTips = AppSettings.showTooltips;
 
@@ -140,21 +139,21 @@ public sealed class MainForm : Form
         }
     }
 
-    private void findWindow_SizeChanged(object sender, EventArgs e)
+    private void noteWindow_SizeChanged(object sender, EventArgs e)
     {
-        AppSettings.noteWindowSize = findForm.Size;
+        AppSettings.noteWindowSize = noteWindow.Size;
     }
 
-    private void findWindow_LocationChanged(object sender, EventArgs e)
+    private void noteWindow_LocationChanged(object sender, EventArgs e)
     {
-        AppSettings.noteWindowLocation = findForm.Location;
+        AppSettings.noteWindowLocation = noteWindow.Location;
     }
 
     void MainForm_FormClosing(object sender, FormClosingEventArgs e)
     {
-        // The prompt appears only when there are pending changes (unsaved == false). Cancel keeps
+        // The prompt appears only when there are pending changes (saved == false). Cancel keeps
         // the window open and skips settings saving.
-        if (!unsaved)
+        if (!saved)
         {
             DialogResult result = MessageBox.Show(StringResources.DecodeString(-557458116), StringResources.DecodeString(-557458080), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 
@@ -175,9 +174,9 @@ public sealed class MainForm : Form
             }
         }
         // Lets the side window really close instead of only hiding.
-        findForm.allowClose = true;
-        findForm.Dispose();
-        findForm = null;
+        noteWindow.allowClose = true;
+        noteWindow.Dispose();
+        noteWindow = null;
         // The tray icon is hidden before it is disposed so that it leaves the notification area.
         notifier.Visible = false;
         notifier.Dispose();
@@ -208,7 +207,7 @@ public sealed class MainForm : Form
         if (note.ShowDialog() == DialogResult.OK && note.titleText != String.Empty)
         {
             //Check if the node exists.
-            if (SelectNode(note.titleText, node) != null)
+            if (FindChild(note.titleText, node) != null)
             {
                 MessageBox.Show(StringResources.DecodeString(-557458052), StringResources.DecodeString(-557457989), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 note.Dispose();
@@ -318,7 +317,7 @@ public sealed class MainForm : Form
 
         // This runs even when the dialog was cancelled or rejected, so the tree is then treated as
         // changed.
-        unsaved = false;
+        saved = false;
 
         //Update the parent
         if (node != null)
@@ -328,7 +327,7 @@ public sealed class MainForm : Form
     /// <summary>
     /// Search the tree.
     /// </summary>
-    private void FindNote(TreeNode parent, string searchString, MatchMode search, bool match, bool title, bool tooltip, ref List<TreeNode> results)
+    private void FindNote(TreeNode parent, string searchString, MatchMode mode, bool matchCase, bool title, bool tooltip, ref List<TreeNode> results)
     {
         // Callers may pass null. A list is created so that results is never null afterwards.
         if (results == null)
@@ -354,14 +353,14 @@ public sealed class MainForm : Form
             String nodeToolTip = node.ToolTipText;
             // A case-insensitive search lowercases both sides. The original strings stay
             // untouched.
-            if (!match)
+            if (!matchCase)
             {
                 comparison = comparison.ToLower();
                 nodeTitle = nodeTitle.ToLower();
                 nodeToolTip = nodeToolTip.ToLower();
             }
 
-            switch (search)
+            switch (mode)
             {
                 case MatchMode.Contains:
                     if (title && nodeTitle.Contains(comparison) || tooltip && nodeToolTip.Contains(comparison))
@@ -381,15 +380,15 @@ public sealed class MainForm : Form
                     // token is contained in every string, so OrTokens then matches every node
                     // while AndTokens is unaffected.
                     string[] tokens = comparison.Split(' ');
-                    bool match1 = true;
+                    bool matched = true;
                     foreach (String comp in tokens)
                     {
                         if (!((title && nodeTitle.Contains(comp)) || (tooltip && nodeToolTip.Contains(comp))))
                         {
-                            match1 = false;
+                            matched = false;
                         }
                     }
-                    if (match1)
+                    if (matched)
                     {
                         results.Add(node);
                     }
@@ -398,15 +397,15 @@ public sealed class MainForm : Form
                 case MatchMode.OrTokens:
                 {
                     string[] tokens = comparison.Split(' ');
-                    bool match1 = false;
+                    bool matched = false;
                     foreach (String comp in tokens)
                     {
                         if ((title && nodeTitle.Contains(comp)) || (tooltip && nodeToolTip.Contains(comp)))
                         {
-                            match1 = true;
+                            matched = true;
                         }
                     }
-                    if (match1)
+                    if (matched)
                     {
                         results.Add(node);
                     }
@@ -414,7 +413,7 @@ public sealed class MainForm : Form
                 }
             }
             //Check child nodes.
-            FindNote(node, searchString, search, match, title, tooltip, ref results);
+            FindNote(node, searchString, mode, matchCase, title, tooltip, ref results);
         }
     }
 
@@ -455,21 +454,19 @@ public sealed class MainForm : Form
     #endregion Dialogs
 
     /// <summary>
-    /// Selects a node based on its title.
+    /// Finds the child of node with this title, or the top-level note when node is null.
     /// </summary>
     /// <param name="searchText">Node Title</param>
     /// <returns></returns>
-    private TreeNode SelectNode(String searchText, TreeNode node)
+    private TreeNode FindChild(String searchText, TreeNode node)
     {
-        TreeNode retVal;
         if (node == null)//Top-level node
         {
             foreach (TreeNode search in noteTree.Nodes)
             {
                 if (search.Text == searchText)
                 {
-                    retVal = search;
-                    return retVal;
+                    return search;
                 }
             }
         }
@@ -479,8 +476,7 @@ public sealed class MainForm : Form
             {
                 if (search.Text == searchText)
                 {
-                    retVal = search;
-                    return retVal;
+                    return search;
                 }
             }
         }
@@ -492,42 +488,42 @@ public sealed class MainForm : Form
     /// Copy node formatting with the default action sequence ID.
     /// </summary>
     /// <param name="formatNode"></param>
-    /// <param name="withTag"></param>
-    public void CopyNodeStyle(TreeNode formatNode, TreeNode withTag)
+    /// <param name="source"></param>
+    public void CopyNodeStyle(TreeNode formatNode, TreeNode source)
     {
-        CopyNodeStyle(formatNode, withTag, -1);
+        CopyNodeStyle(formatNode, source, -1);
     }
 
     /// <summary>
     /// Copy node formatting.
     /// </summary>
     /// <param name="formatNode">Node to have formatting applied.</param>
-    /// <param name="withTag">Node to get formatting from.</param>
+    /// <param name="source">Node to get formatting from.</param>
     /// <param name="action">Action ID</param>
-    public void CopyNodeStyle(TreeNode formatNode, TreeNode withTag, int action)
+    public void CopyNodeStyle(TreeNode formatNode, TreeNode source, int action)
     {
-        CopyNodeStyle(formatNode, withTag, true, action);
+        CopyNodeStyle(formatNode, source, true, action);
     }
 
     /// <summary>
     /// Copy node formatting.
     /// </summary>
     /// <param name="formatNode">Node to have formatting applied.</param>
-    /// <param name="withTag">Node to get formatting from</param>
+    /// <param name="source">Node to get formatting from</param>
     /// <param name="recordAction">True - record the action.</param>
-    public void CopyNodeStyle(TreeNode formatNode, TreeNode withTag, bool recordAction)
+    public void CopyNodeStyle(TreeNode formatNode, TreeNode source, bool recordAction)
     {
-        CopyNodeStyle(formatNode, withTag, recordAction, -1);
+        CopyNodeStyle(formatNode, source, recordAction, -1);
     }
 
     /// <summary>
     /// Copy node formatting to the node.
     /// </summary>
-    /// <param name="parentAsTag">Node to have formatting applied.</param>
-    /// <param name="withTag">Use this node as formatting source.</param>
-    public void CopyNodeStyle(TreeNode parentAsTag, TreeNode withTag, bool recordAction, int action)
+    /// <param name="formatNode">Node to have formatting applied.</param>
+    /// <param name="source">Use this node as formatting source.</param>
+    public void CopyNodeStyle(TreeNode formatNode, TreeNode source, bool recordAction, int action)
     {
-        ApplyNodeFont(parentAsTag, withTag.ForeColor, withTag.NodeFont.Bold, withTag.NodeFont.Italic, withTag.NodeFont.Underline, withTag.NodeFont.Strikeout, recordAction, action);
+        ApplyNodeFont(formatNode, source.ForeColor, source.NodeFont.Bold, source.NodeFont.Italic, source.NodeFont.Underline, source.NodeFont.Strikeout, recordAction, action);
     }
 
     /// <summary>
@@ -651,7 +647,7 @@ public sealed class MainForm : Form
     }
     #endregion Node formatting
 
-    private void noteTree_MouseClick(object sender, MouseEventArgs e)
+    private void noteTree_MouseUp(object sender, MouseEventArgs e)
     {
         //Deselects nodes on a click on empty space.
         if (e.Button == MouseButtons.Left && noteTree.SelectedNode != null && noteTree.GetNodeAt(e.X, e.Y) == null)
@@ -664,7 +660,7 @@ public sealed class MainForm : Form
             noteTree.SelectedNode = noteTree.GetNodeAt(e.X, e.Y);
             // The menu is placed from the form's top-left plus fixed offsets of 7 and 48 pixels
             // added to the click point. These offsets do not follow the border or menu-bar size.
-            mainMenu.Show(Location.X + 7 + e.X, Location.Y + 48 + e.Y);
+            noteMenu.Show(Location.X + 7 + e.X, Location.Y + 48 + e.Y);
             return;
         }
         //Inserts a note.
@@ -760,7 +756,7 @@ public sealed class MainForm : Form
     {
         // The prompt appears only when the tree has nodes and there are pending changes. An empty
         // tree is discarded without asking.
-        if (noteTree.Nodes.Count > 0 && !unsaved)
+        if (noteTree.Nodes.Count > 0 && !saved)
         {
             DialogResult result = MessageBox.Show(StringResources.DecodeString(-557457963), StringResources.DecodeString(-557458370), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
@@ -809,7 +805,7 @@ public sealed class MainForm : Form
         manager.PopulateTreeView(noteTree, !merge);
 
         // A fresh load counts as having no pending changes, and a merge as a change.
-        unsaved = !merge;
+        saved = !merge;
         AppSettings.AddFile(location);//Add to recent files collection.
         RebuildRecentFilesMenu();
     }
@@ -858,7 +854,7 @@ public sealed class MainForm : Form
         if (node == null && file != tempFile)
         {
             filePath = file;
-            unsaved = true;
+            saved = true;
             AppSettings.AddFile(file);
             RebuildRecentFilesMenu();
         }
@@ -897,7 +893,7 @@ public sealed class MainForm : Form
             DragDropMoveCommand moveNode = new DragDropMoveCommand(noteTree, src, dest);
             actionManager.RecordUndoAction(moveNode);
 
-            unsaved = false;
+            saved = false;
         }
     }
 
@@ -914,15 +910,15 @@ public sealed class MainForm : Form
 
     private void noteTree_AfterExpand(object sender, TreeViewEventArgs e)
     {
-        unsaved = false;
+        saved = false;
     }
 
     private void noteTree_AfterCollapse(object sender, TreeViewEventArgs e)
     {
-        unsaved = false;
+        saved = false;
     }
 
-    private void findWindow_FormClosing(object sender, FormClosingEventArgs e)
+    private void noteWindow_FormClosing(object sender, FormClosingEventArgs e)
     {
         tooltipDisplayToolStripMenuItem.Checked = false;
     }
@@ -966,22 +962,22 @@ public sealed class MainForm : Form
                 }
             }
             // The side window text is cleared first, so a note without a tooltip leaves it empty.
-            findForm.noteBox.Text = String.Empty;
+            noteWindow.noteBox.Text = String.Empty;
             if (tooltipWindowToolStripMenuItem.Checked)
             {
                 // In window mode the side window hides for notes without a tooltip.
                 if (e.Node.ToolTipText == String.Empty)
                 {
-                    findForm.Visible = false;
+                    noteWindow.Visible = false;
                 }
                 else
                 {
-                    findForm.Visible = true;
+                    noteWindow.Visible = true;
                 }
             }
-            if (findForm.Visible)
+            if (noteWindow.Visible)
             {
-                findForm.noteBox.Text = e.Node.ToolTipText;
+                noteWindow.noteBox.Text = e.Node.ToolTipText;
             }
         }
 
@@ -1025,17 +1021,17 @@ public sealed class MainForm : Form
         }
     }
 
-    private void toolStripMenuItem7_Click(object sender, EventArgs e)
+    private void noteTree_Click(object sender, EventArgs e)
     {
 
     }
 
-    private void toolStripMenuItem9_Click(object sender, EventArgs e)
+    private void noteTree_MouseEnter(object sender, EventArgs e)
     {
 
     }
 
-    private void toolStripMenuItem8_Click(object sender, EventArgs e)
+    private void noteTree_MouseLeave(object sender, EventArgs e)
     {
 
     }
@@ -1133,7 +1129,7 @@ public sealed class MainForm : Form
         recentFilesToolStripMenuItem.Enabled = AppSettings.Files.GetItems().Count != 0;
     }
 
-    private void mainMenu_Opening(object sender, CancelEventArgs e)
+    private void noteMenu_Opening(object sender, CancelEventArgs e)
     {
         if (noteTree.SelectedNode == null)
         {
@@ -1143,8 +1139,8 @@ public sealed class MainForm : Form
             extraToolStripMenuItem.Enabled = false;
             copyToolStripMenuItem.Enabled = false;
             cutToolStripMenuItem.Enabled = false;
-            jumpToTopLevelToolStripMenuItem.Enabled = false;
-            jumpToBottomLevelToolStripMenuItem.Enabled = false;
+            moveUpToolStripMenuItem.Enabled = false;
+            moveDownToolStripMenuItem.Enabled = false;
         }
         else
         {
@@ -1162,14 +1158,14 @@ public sealed class MainForm : Form
             strikeoutToolStripMenuItem.Checked = noteTree.SelectedNode.NodeFont.Strikeout;
             // Moving up is offered only when the node is not first among its siblings, and moving
             // down only when it is not last.
-            jumpToTopLevelToolStripMenuItem.Enabled = noteTree.SelectedNode.Index > 0;
+            moveUpToolStripMenuItem.Enabled = noteTree.SelectedNode.Index > 0;
             if (noteTree.SelectedNode.Parent != null)
             {
-                jumpToBottomLevelToolStripMenuItem.Enabled = noteTree.SelectedNode.Index < noteTree.SelectedNode.Parent.Nodes.Count - 1;
+                moveDownToolStripMenuItem.Enabled = noteTree.SelectedNode.Index < noteTree.SelectedNode.Parent.Nodes.Count - 1;
             }
             else
             {
-                jumpToBottomLevelToolStripMenuItem.Enabled = noteTree.SelectedNode.Index < noteTree.Nodes.Count - 1;
+                moveDownToolStripMenuItem.Enabled = noteTree.SelectedNode.Index < noteTree.Nodes.Count - 1;
             }
         }
         // Paste is enabled only when the clipboard holds this program's node format.
@@ -1189,8 +1185,8 @@ public sealed class MainForm : Form
             enabled = false;
         }
         deleteNoteToolStripMenuItem1.Enabled = enabled;
-        jumpToTopLevelToolStripMenuItem1.Enabled = enabled;
-        jumpToBottomLevelToolStripMenuItem1.Enabled = enabled;
+        moveUpToolStripMenuItem1.Enabled = enabled;
+        moveDownToolStripMenuItem1.Enabled = enabled;
         editNoteToolStripMenuItem1.Enabled = enabled;
         formatToolStripMenuItem1.Enabled = enabled;
     }
@@ -1333,7 +1329,7 @@ public sealed class MainForm : Form
         {
             NodeRemoveCommand removeNode = new NodeRemoveCommand(noteTree.SelectedNode);
             actionManager.RecordUndoAction(removeNode);
-            unsaved = false;
+            saved = false;
         }
     }
 
@@ -1345,7 +1341,7 @@ public sealed class MainForm : Form
         }
         CutNodeCommand cutNode = new CutNodeCommand(noteTree, noteTree.SelectedNode);
         actionManager.RecordUndoAction(cutNode);
-        unsaved = false;
+        saved = false;
     }
 
     private void copyToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1373,7 +1369,7 @@ public sealed class MainForm : Form
         // Pending changes are marked only when the paste actually added something.
         if (pasteNode.Succeeded())
         {
-            unsaved = false;
+            saved = false;
         }
     }
 
@@ -1443,7 +1439,7 @@ public sealed class MainForm : Form
         note.SetLocked(info.IncludeSubfolders);
         if (note.ShowDialog() == DialogResult.OK && note.titleText != String.Empty)
         {
-            TreeNode searchNode = SelectNode(note.titleText, noteTree.SelectedNode.Parent);
+            TreeNode searchNode = FindChild(note.titleText, noteTree.SelectedNode.Parent);
             // A title clash with a sibling is rejected, but keeping the node's own title is
             // allowed.
             if (searchNode != null && searchNode != noteTree.SelectedNode)
@@ -1494,7 +1490,7 @@ public sealed class MainForm : Form
         note = null;
 
         // This runs even when the edit was cancelled, so the tree is treated as changed.
-        unsaved = false;
+        saved = false;
     }
 
     /// <summary>
@@ -1514,7 +1510,7 @@ public sealed class MainForm : Form
         boldToolStripMenuItem1.Checked = boldToolStripMenuItem.Checked;
         ApplyNodeFont(noteTree.SelectedNode, noteTree.SelectedNode.ForeColor, boldToolStripMenuItem.Checked, noteTree.SelectedNode.NodeFont.Italic, noteTree.SelectedNode.NodeFont.Underline, noteTree.SelectedNode.NodeFont.Strikeout);
 
-        unsaved = false;
+        saved = false;
     }
 
     /// <summary>
@@ -1532,7 +1528,7 @@ public sealed class MainForm : Form
         italicToolStripMenuItem1.Checked = italicToolStripMenuItem.Checked;
         ApplyNodeFont(noteTree.SelectedNode, noteTree.SelectedNode.ForeColor, noteTree.SelectedNode.NodeFont.Bold, italicToolStripMenuItem.Checked, noteTree.SelectedNode.NodeFont.Underline, noteTree.SelectedNode.NodeFont.Strikeout);
 
-        unsaved = false;
+        saved = false;
     }
 
     /// <summary>
@@ -1551,7 +1547,7 @@ public sealed class MainForm : Form
         strikeToolStripMenuItem.Checked = strikeoutToolStripMenuItem.Checked;
         ApplyNodeFont(noteTree.SelectedNode, noteTree.SelectedNode.ForeColor, noteTree.SelectedNode.NodeFont.Bold, noteTree.SelectedNode.NodeFont.Italic, noteTree.SelectedNode.NodeFont.Underline, strikeoutToolStripMenuItem.Checked);
 
-        unsaved = false;
+        saved = false;
     }
 
     /// <summary>
@@ -1569,10 +1565,10 @@ public sealed class MainForm : Form
         underlineToolStripMenuItem1.Checked = underlineToolStripMenuItem.Checked;
         ApplyNodeFont(noteTree.SelectedNode, noteTree.SelectedNode.ForeColor, noteTree.SelectedNode.NodeFont.Bold, noteTree.SelectedNode.NodeFont.Italic, underlineToolStripMenuItem.Checked, noteTree.SelectedNode.NodeFont.Strikeout);
 
-        unsaved = false;
+        saved = false;
     }
 
-    private void jumpToTopLevelToolStripMenuItem_Click(object sender, EventArgs e)
+    private void moveUpToolStripMenuItem_Click(object sender, EventArgs e)
     {
         if (noteTree.SelectedNode == null)
         {
@@ -1582,7 +1578,7 @@ public sealed class MainForm : Form
         actionManager.RecordUndoAction(moveNode);
     }
 
-    private void jumpToBottomLevelToolStripMenuItem_Click(object sender, EventArgs e)
+    private void moveDownToolStripMenuItem_Click(object sender, EventArgs e)
     {
         if (noteTree.SelectedNode == null)
         {
@@ -1623,51 +1619,51 @@ public sealed class MainForm : Form
         AppSettings.showTooltips = showTooltipsToolStripMenuItem.Checked;
     }
 
-    private void appendTooltipToolStripMenuItem_Click(object sender, EventArgs e)
+    private void tooltipDisplayToolStripMenuItem_Click(object sender, EventArgs e)
     {
 
     }
 
-    private void insertToolStripMenuItem_Click(object sender, EventArgs e)
+    private void tooltipHoverToolStripMenuItem_Click(object sender, EventArgs e)
     {
         tooltipHoverToolStripMenuItem.Checked = true;
         tooltipWindowToolStripMenuItem.Checked = false;
-        useSearchPanelToolStripMenuItem.Checked = false;
-        findForm.Visible = false;
+        tooltipPanelToolStripMenuItem.Checked = false;
+        noteWindow.Visible = false;
         // tooltipMode is stored as 0 for hover, 1 for window and 2 for panel. The constructor
         // switch reads the same numbers.
         AppSettings.tooltipMode = 0;
     }
 
-    private void editToolStripMenuItem1_Click(object sender, EventArgs e)
+    private void tooltipWindowToolStripMenuItem_Click(object sender, EventArgs e)
     {
         tooltipHoverToolStripMenuItem.Checked = false;
         tooltipWindowToolStripMenuItem.Checked = true;
-        useSearchPanelToolStripMenuItem.Checked = false;
+        tooltipPanelToolStripMenuItem.Checked = false;
         // Window mode shows the side window only while the selected note has a non-empty tooltip.
         // AfterSelect repeats this check on every selection.
         if (noteTree.SelectedNode == null || noteTree.SelectedNode.ToolTipText == String.Empty)
         {
-            findForm.Visible = false;
+            noteWindow.Visible = false;
         }
         else
         {
-            findForm.Visible = true;
-            findForm.noteBox.Text = noteTree.SelectedNode.ToolTipText;
+            noteWindow.Visible = true;
+            noteWindow.noteBox.Text = noteTree.SelectedNode.ToolTipText;
         }
         AppSettings.tooltipMode = 1;
     }
 
-    private void findToolStripMenuItem_Click(object sender, EventArgs e)
+    private void tooltipPanelToolStripMenuItem_Click(object sender, EventArgs e)
     {
         tooltipHoverToolStripMenuItem.Checked = false;
         tooltipWindowToolStripMenuItem.Checked = false;
-        useSearchPanelToolStripMenuItem.Checked = true;
-        findForm.Visible = true;
-        findForm.noteBox.Text = String.Empty;
+        tooltipPanelToolStripMenuItem.Checked = true;
+        noteWindow.Visible = true;
+        noteWindow.noteBox.Text = String.Empty;
         if (noteTree.SelectedNode != null && noteTree.SelectedNode.ToolTipText != String.Empty)
         {
-            findForm.noteBox.Text = noteTree.SelectedNode.ToolTipText;
+            noteWindow.noteBox.Text = noteTree.SelectedNode.ToolTipText;
         }
         AppSettings.tooltipMode = 2;
     }
@@ -1751,19 +1747,19 @@ public sealed class MainForm : Form
         if (searchResults == null || searchResults.IsDisposed)
         {
             searchResults = new SearchForm();
-            searchResults.AddSearchHandler(new NoteChangeHandler(AddNote));
+            searchResults.AddSearchHandler(new NoteChangeHandler(SearchNotes));
             searchResults.AddSelectionHandler(new NodeSelectedHandler(SelectNode));
         }
         searchResults.Reset(true);
         searchResults.Show();
     }
 
-    private void AddNote(string title, MatchMode search, bool match, bool titleNote, bool tooltip)
+    private void SearchNotes(string text, MatchMode mode, bool matchCase, bool inTitles, bool inNotes)
     {
         // Results are rebuilt from scratch on every search.
         searchResults.Reset(true);
         List<TreeNode> results = new List<TreeNode>();
-        FindNote(null, title, search, match, titleNote, tooltip, ref results);
+        FindNote(null, text, mode, matchCase, inTitles, inNotes, ref results);
         searchResults.results = results;
         searchResults.PopulateResults();
     }
@@ -1780,24 +1776,24 @@ public sealed class MainForm : Form
         }
     }
 
-    private void searchForNoteDatesToolsStripMenuItem_Click(object sender, EventArgs e)
+    private void searchForNoteDatesToolStripMenuItem_Click(object sender, EventArgs e)
     {
         if (dateSearchResults == null || dateSearchResults.IsDisposed)
         {
             dateSearchResults = new HistoryFilterForm();
-            dateSearchResults.AddDateRangeHandler(new DateRangeHandler(AddNote));
+            dateSearchResults.AddDateRangeHandler(new DateRangeHandler(SearchNoteDates));
             dateSearchResults.AddSelectionHandler(new NodeSelectedHandler(SelectDateNode));
         }
         dateSearchResults.Reset(true);
         dateSearchResults.Show();
     }
 
-    private void AddNote(DateFilterField search, DateTime startRange, DateTime endRange)
+    private void SearchNoteDates(DateFilterField field, DateTime startRange, DateTime endRange)
     {
         dateSearchResults.Reset(true);
         List<TreeNode> results = new List<TreeNode>();
         // The checkEdit flag is true when the EditedDate field was chosen.
-        FindDates(null, startRange, endRange, search == DateFilterField.EditedDate, ref results);
+        FindDates(null, startRange, endRange, field == DateFilterField.EditedDate, ref results);
         dateSearchResults.matchingNodes = results;
         dateSearchResults.PopulateResults();
     }
@@ -1823,14 +1819,14 @@ public sealed class MainForm : Form
         deleteNoteToolStripMenuItem_Click(null, null);
     }
 
-    private void jumpToTopLevelToolStripMenuItem1_Click(object sender, EventArgs e)
+    private void moveUpToolStripMenuItem1_Click(object sender, EventArgs e)
     {
-        jumpToTopLevelToolStripMenuItem_Click(null, null);
+        moveUpToolStripMenuItem_Click(null, null);
     }
 
-    private void jumpToBottomLevelToolStripMenuItem1_Click(object sender, EventArgs e)
+    private void moveDownToolStripMenuItem1_Click(object sender, EventArgs e)
     {
-        jumpToBottomLevelToolStripMenuItem_Click(null, null);
+        moveDownToolStripMenuItem_Click(null, null);
     }
 
     private void editNoteToolStripMenuItem1_Click(object sender, EventArgs e)
@@ -1885,7 +1881,7 @@ public sealed class MainForm : Form
 
     #region Designer
     private IContainer components;
-    private ContextMenuStrip mainMenu;
+    private ContextMenuStrip noteMenu;
     private ToolStripMenuItem insertNoteToolStripMenuItem;
     private ToolStripMenuItem deleteNoteToolStripMenuItem;
     private ToolStripSeparator toolStripSeparator1;
@@ -1918,7 +1914,7 @@ public sealed class MainForm : Form
     private ImageList imageList;
     private ToolStripMenuItem tooltipHoverToolStripMenuItem;
     private ToolStripMenuItem tooltipWindowToolStripMenuItem;
-    private ToolStripMenuItem useSearchPanelToolStripMenuItem;
+    private ToolStripMenuItem tooltipPanelToolStripMenuItem;
     private ToolStripMenuItem showTooltipsToolStripMenuItem;
     private ToolStripMenuItem undoToolStripMenuItem;
     private ToolStripMenuItem redoToolStripMenuItem;
@@ -1929,14 +1925,14 @@ public sealed class MainForm : Form
     private ToolStripSeparator toolStripSeparator6;
     private ToolStripMenuItem optionsToolStripMenuItem;
     private Timer autosaveTimer;
-    private ToolStripMenuItem jumpToTopLevelToolStripMenuItem;
-    private ToolStripMenuItem jumpToBottomLevelToolStripMenuItem;
+    private ToolStripMenuItem moveUpToolStripMenuItem;
+    private ToolStripMenuItem moveDownToolStripMenuItem;
     private ToolStripSeparator toolStripSeparator3;
     private ToolStripMenuItem insertNewNoteToolStripMenuItem1;
     private ToolStripMenuItem deleteNoteToolStripMenuItem1;
     private ToolStripSeparator toolStripSeparator8;
-    private ToolStripMenuItem jumpToTopLevelToolStripMenuItem1;
-    private ToolStripMenuItem jumpToBottomLevelToolStripMenuItem1;
+    private ToolStripMenuItem moveUpToolStripMenuItem1;
+    private ToolStripMenuItem moveDownToolStripMenuItem1;
     private ToolStripSeparator toolStripSeparator9;
     private ToolStripMenuItem editNoteToolStripMenuItem1;
     private ToolStripMenuItem formatToolStripMenuItem1;
@@ -1959,7 +1955,7 @@ public sealed class MainForm : Form
     {
         this.components = new Container();
         ComponentResourceManager resources = new ComponentResourceManager(typeof(MainForm));
-        this.mainMenu = new ContextMenuStrip(this.components);
+        this.noteMenu = new ContextMenuStrip(this.components);
         this.insertNoteToolStripMenuItem = new ToolStripMenuItem();
         this.extraToolStripMenuItem = new ToolStripMenuItem();
         this.deleteNoteToolStripMenuItem = new ToolStripMenuItem();
@@ -1968,8 +1964,8 @@ public sealed class MainForm : Form
         this.copyToolStripMenuItem = new ToolStripMenuItem();
         this.pasteToolStripMenuItem = new ToolStripMenuItem();
         this.toolStripSeparator2 = new ToolStripSeparator();
-        this.jumpToTopLevelToolStripMenuItem = new ToolStripMenuItem();
-        this.jumpToBottomLevelToolStripMenuItem = new ToolStripMenuItem();
+        this.moveUpToolStripMenuItem = new ToolStripMenuItem();
+        this.moveDownToolStripMenuItem = new ToolStripMenuItem();
         this.toolStripSeparator3 = new ToolStripSeparator();
         this.editNoteToolStripMenuItem = new ToolStripMenuItem();
         this.formatToolStripMenuItem = new ToolStripMenuItem();
@@ -2004,8 +2000,8 @@ public sealed class MainForm : Form
         this.insertNewNoteToolStripMenuItem1 = new ToolStripMenuItem();
         this.deleteNoteToolStripMenuItem1 = new ToolStripMenuItem();
         this.toolStripSeparator8 = new ToolStripSeparator();
-        this.jumpToTopLevelToolStripMenuItem1 = new ToolStripMenuItem();
-        this.jumpToBottomLevelToolStripMenuItem1 = new ToolStripMenuItem();
+        this.moveUpToolStripMenuItem1 = new ToolStripMenuItem();
+        this.moveDownToolStripMenuItem1 = new ToolStripMenuItem();
         this.toolStripSeparator9 = new ToolStripSeparator();
         this.editNoteToolStripMenuItem1 = new ToolStripMenuItem();
         this.formatToolStripMenuItem1 = new ToolStripMenuItem();
@@ -2017,7 +2013,7 @@ public sealed class MainForm : Form
         this.tooltipDisplayToolStripMenuItem = new ToolStripMenuItem();
         this.tooltipHoverToolStripMenuItem = new ToolStripMenuItem();
         this.tooltipWindowToolStripMenuItem = new ToolStripMenuItem();
-        this.useSearchPanelToolStripMenuItem = new ToolStripMenuItem();
+        this.tooltipPanelToolStripMenuItem = new ToolStripMenuItem();
         this.showTooltipsToolStripMenuItem = new ToolStripMenuItem();
         this.helpToolStripMenuItem = new ToolStripMenuItem();
         this.imageList = new ImageList(this.components);
@@ -2028,14 +2024,14 @@ public sealed class MainForm : Form
         this.loadOverCurrentNotesToolStripMenuItem = new ToolStripMenuItem();
         this.noteTree = new NoteTreeView();
         this.contentToolStripMenuItem = new ToolStripMenuItem();
-        this.mainMenu.SuspendLayout();
+        this.noteMenu.SuspendLayout();
         this.menuStrip.SuspendLayout();
         this.trayMenu.SuspendLayout();
         this.SuspendLayout();
         // 
-        // mainMenu
+        // noteMenu
         // 
-        this.mainMenu.Items.AddRange(new ToolStripItem[] {
+        this.noteMenu.Items.AddRange(new ToolStripItem[] {
             this.insertNoteToolStripMenuItem,
             this.extraToolStripMenuItem,
             this.deleteNoteToolStripMenuItem,
@@ -2044,15 +2040,15 @@ public sealed class MainForm : Form
             this.copyToolStripMenuItem,
             this.pasteToolStripMenuItem,
             this.toolStripSeparator2,
-            this.jumpToTopLevelToolStripMenuItem,
-            this.jumpToBottomLevelToolStripMenuItem,
+            this.moveUpToolStripMenuItem,
+            this.moveDownToolStripMenuItem,
             this.toolStripSeparator3,
             this.editNoteToolStripMenuItem,
             this.formatToolStripMenuItem,
             this.noteDetailsToolStripMenuItem});
-        this.mainMenu.Name = StringResources.DecodeString(-557464696);
-        this.mainMenu.Size = new Size(158, 264);
-        this.mainMenu.Opening += new CancelEventHandler(this.mainMenu_Opening);
+        this.noteMenu.Name = StringResources.DecodeString(-557464696);
+        this.noteMenu.Size = new Size(158, 264);
+        this.noteMenu.Opening += new CancelEventHandler(this.noteMenu_Opening);
         // 
         // insertNoteToolStripMenuItem
         // 
@@ -2107,19 +2103,19 @@ public sealed class MainForm : Form
         this.toolStripSeparator2.Name = StringResources.DecodeString(-557464983);
         this.toolStripSeparator2.Size = new Size(154, 6);
         // 
-        // jumpToTopLevelToolStripMenuItem
+        // moveUpToolStripMenuItem
         // 
-        this.jumpToTopLevelToolStripMenuItem.Name = StringResources.DecodeString(-557464973);
-        this.jumpToTopLevelToolStripMenuItem.Size = new Size(157, 22);
-        this.jumpToTopLevelToolStripMenuItem.Text = StringResources.DecodeString(-557464957);
-        this.jumpToTopLevelToolStripMenuItem.Click += new EventHandler(this.jumpToTopLevelToolStripMenuItem_Click);
+        this.moveUpToolStripMenuItem.Name = StringResources.DecodeString(-557464973);
+        this.moveUpToolStripMenuItem.Size = new Size(157, 22);
+        this.moveUpToolStripMenuItem.Text = StringResources.DecodeString(-557464957);
+        this.moveUpToolStripMenuItem.Click += new EventHandler(this.moveUpToolStripMenuItem_Click);
         // 
-        // jumpToBottomLevelToolStripMenuItem
+        // moveDownToolStripMenuItem
         // 
-        this.jumpToBottomLevelToolStripMenuItem.Name = StringResources.DecodeString(-557464943);
-        this.jumpToBottomLevelToolStripMenuItem.Size = new Size(157, 22);
-        this.jumpToBottomLevelToolStripMenuItem.Text = StringResources.DecodeString(-557464925);
-        this.jumpToBottomLevelToolStripMenuItem.Click += new EventHandler(this.jumpToBottomLevelToolStripMenuItem_Click);
+        this.moveDownToolStripMenuItem.Name = StringResources.DecodeString(-557464943);
+        this.moveDownToolStripMenuItem.Size = new Size(157, 22);
+        this.moveDownToolStripMenuItem.Text = StringResources.DecodeString(-557464925);
+        this.moveDownToolStripMenuItem.Click += new EventHandler(this.moveDownToolStripMenuItem_Click);
         // 
         // toolStripSeparator3
         // 
@@ -2352,7 +2348,7 @@ public sealed class MainForm : Form
         this.searchForNoteDatesToolStripMenuItem.Name = StringResources.DecodeString(-557463706);
         this.searchForNoteDatesToolStripMenuItem.Size = new Size(174, 22);
         this.searchForNoteDatesToolStripMenuItem.Text = StringResources.DecodeString(-557460052);
-        this.searchForNoteDatesToolStripMenuItem.Click += new EventHandler(this.searchForNoteDatesToolsStripMenuItem_Click);
+        this.searchForNoteDatesToolStripMenuItem.Click += new EventHandler(this.searchForNoteDatesToolStripMenuItem_Click);
         // 
         // toolStripSeparator7
         // 
@@ -2372,8 +2368,8 @@ public sealed class MainForm : Form
             this.insertNewNoteToolStripMenuItem1,
             this.deleteNoteToolStripMenuItem1,
             this.toolStripSeparator8,
-            this.jumpToTopLevelToolStripMenuItem1,
-            this.jumpToBottomLevelToolStripMenuItem1,
+            this.moveUpToolStripMenuItem1,
+            this.moveDownToolStripMenuItem1,
             this.toolStripSeparator9,
             this.editNoteToolStripMenuItem1,
             this.formatToolStripMenuItem1});
@@ -2404,21 +2400,21 @@ public sealed class MainForm : Form
         this.toolStripSeparator8.Name = StringResources.DecodeString(-557464026);
         this.toolStripSeparator8.Size = new Size(200, 6);
         // 
-        // jumpToTopLevelToolStripMenuItem1
+        // moveUpToolStripMenuItem1
         // 
-        this.jumpToTopLevelToolStripMenuItem1.Name = StringResources.DecodeString(-557464000);
-        this.jumpToTopLevelToolStripMenuItem1.ShortcutKeys = Keys.Control | Keys.Up;
-        this.jumpToTopLevelToolStripMenuItem1.Size = new Size(203, 22);
-        this.jumpToTopLevelToolStripMenuItem1.Text = StringResources.DecodeString(-557463970);
-        this.jumpToTopLevelToolStripMenuItem1.Click += new EventHandler(this.jumpToTopLevelToolStripMenuItem1_Click);
+        this.moveUpToolStripMenuItem1.Name = StringResources.DecodeString(-557464000);
+        this.moveUpToolStripMenuItem1.ShortcutKeys = Keys.Control | Keys.Up;
+        this.moveUpToolStripMenuItem1.Size = new Size(203, 22);
+        this.moveUpToolStripMenuItem1.Text = StringResources.DecodeString(-557463970);
+        this.moveUpToolStripMenuItem1.Click += new EventHandler(this.moveUpToolStripMenuItem1_Click);
         // 
-        // jumpToBottomLevelToolStripMenuItem1
+        // moveDownToolStripMenuItem1
         // 
-        this.jumpToBottomLevelToolStripMenuItem1.Name = StringResources.DecodeString(-557463953);
-        this.jumpToBottomLevelToolStripMenuItem1.ShortcutKeys = Keys.Control | Keys.Down;
-        this.jumpToBottomLevelToolStripMenuItem1.Size = new Size(203, 22);
-        this.jumpToBottomLevelToolStripMenuItem1.Text = StringResources.DecodeString(-557463937);
-        this.jumpToBottomLevelToolStripMenuItem1.Click += new EventHandler(this.jumpToBottomLevelToolStripMenuItem1_Click);
+        this.moveDownToolStripMenuItem1.Name = StringResources.DecodeString(-557463953);
+        this.moveDownToolStripMenuItem1.ShortcutKeys = Keys.Control | Keys.Down;
+        this.moveDownToolStripMenuItem1.Size = new Size(203, 22);
+        this.moveDownToolStripMenuItem1.Text = StringResources.DecodeString(-557463937);
+        this.moveDownToolStripMenuItem1.Click += new EventHandler(this.moveDownToolStripMenuItem1_Click);
         // 
         // toolStripSeparator9
         // 
@@ -2490,32 +2486,32 @@ public sealed class MainForm : Form
         this.tooltipDisplayToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
             this.tooltipHoverToolStripMenuItem,
             this.tooltipWindowToolStripMenuItem,
-            this.useSearchPanelToolStripMenuItem});
+            this.tooltipPanelToolStripMenuItem});
         this.tooltipDisplayToolStripMenuItem.Name = StringResources.DecodeString(-557464190);
         this.tooltipDisplayToolStripMenuItem.Size = new Size(207, 22);
         this.tooltipDisplayToolStripMenuItem.Text = StringResources.DecodeString(-557464171);
-        this.tooltipDisplayToolStripMenuItem.Click += new EventHandler(this.appendTooltipToolStripMenuItem_Click);
+        this.tooltipDisplayToolStripMenuItem.Click += new EventHandler(this.tooltipDisplayToolStripMenuItem_Click);
         // 
         // tooltipHoverToolStripMenuItem
         // 
         this.tooltipHoverToolStripMenuItem.Name = StringResources.DecodeString(-557464130);
         this.tooltipHoverToolStripMenuItem.Size = new Size(209, 22);
         this.tooltipHoverToolStripMenuItem.Text = StringResources.DecodeString(-557464128);
-        this.tooltipHoverToolStripMenuItem.Click += new EventHandler(this.insertToolStripMenuItem_Click);
+        this.tooltipHoverToolStripMenuItem.Click += new EventHandler(this.tooltipHoverToolStripMenuItem_Click);
         // 
         // tooltipWindowToolStripMenuItem
         // 
         this.tooltipWindowToolStripMenuItem.Name = StringResources.DecodeString(-557464097);
         this.tooltipWindowToolStripMenuItem.Size = new Size(209, 22);
         this.tooltipWindowToolStripMenuItem.Text = StringResources.DecodeString(-557464096);
-        this.tooltipWindowToolStripMenuItem.Click += new EventHandler(this.editToolStripMenuItem1_Click);
+        this.tooltipWindowToolStripMenuItem.Click += new EventHandler(this.tooltipWindowToolStripMenuItem_Click);
         // 
-        // useSearchPanelToolStripMenuItem
+        // tooltipPanelToolStripMenuItem
         // 
-        this.useSearchPanelToolStripMenuItem.Name = StringResources.DecodeString(-557464573);
-        this.useSearchPanelToolStripMenuItem.Size = new Size(209, 22);
-        this.useSearchPanelToolStripMenuItem.Text = StringResources.DecodeString(-557464556);
-        this.useSearchPanelToolStripMenuItem.Click += new EventHandler(this.findToolStripMenuItem_Click);
+        this.tooltipPanelToolStripMenuItem.Name = StringResources.DecodeString(-557464573);
+        this.tooltipPanelToolStripMenuItem.Size = new Size(209, 22);
+        this.tooltipPanelToolStripMenuItem.Text = StringResources.DecodeString(-557464556);
+        this.tooltipPanelToolStripMenuItem.Click += new EventHandler(this.tooltipPanelToolStripMenuItem_Click);
         // 
         // showTooltipsToolStripMenuItem
         // 
@@ -2602,13 +2598,13 @@ public sealed class MainForm : Form
         this.noteTree.BeforeSelect += new TreeViewCancelEventHandler(this.noteTree_BeforeSelect);
         this.noteTree.AfterSelect += new TreeViewEventHandler(this.noteTree_AfterSelect);
         this.noteTree.NodeMouseClick += new TreeNodeMouseClickEventHandler(this.noteTree_NodeMouseClick);
-        this.noteTree.Click += new EventHandler(this.toolStripMenuItem7_Click);
+        this.noteTree.Click += new EventHandler(this.noteTree_Click);
         this.noteTree.DragDrop += new DragEventHandler(this.noteTree_DragDrop);
         this.noteTree.DragEnter += new DragEventHandler(this.noteTree_DragEnter);
         this.noteTree.MouseDoubleClick += new MouseEventHandler(this.noteTree_MouseDoubleClick);
-        this.noteTree.MouseEnter += new EventHandler(this.toolStripMenuItem9_Click);
-        this.noteTree.MouseLeave += new EventHandler(this.toolStripMenuItem8_Click);
-        this.noteTree.MouseUp += new MouseEventHandler(this.noteTree_MouseClick);
+        this.noteTree.MouseEnter += new EventHandler(this.noteTree_MouseEnter);
+        this.noteTree.MouseLeave += new EventHandler(this.noteTree_MouseLeave);
+        this.noteTree.MouseUp += new MouseEventHandler(this.noteTree_MouseUp);
         // 
         // contentToolStripMenuItem
         // 
@@ -2634,7 +2630,7 @@ public sealed class MainForm : Form
         this.LocationChanged += new EventHandler(this.MainForm_LocationChanged);
         this.SizeChanged += new EventHandler(this.MainForm_SizeChanged);
         this.Resize += new EventHandler(this.MainForm_Resize);
-        this.mainMenu.ResumeLayout(false);
+        this.noteMenu.ResumeLayout(false);
         this.menuStrip.ResumeLayout(false);
         this.menuStrip.PerformLayout();
         this.trayMenu.ResumeLayout(false);

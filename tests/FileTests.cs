@@ -74,7 +74,7 @@ public class FileTests : IDisposable
         Assert.Equal("Secret title", Tree.Nodes[1].Text);
         string file = PathOf("notes.xml");
         SaveAs(file);
-        Assert.True(Ui.Get<bool>(form, "unsaved"));
+        Assert.True(Ui.Get<bool>(form, "saved"));
         Ui.Click(form, "saveToolStripMenuItem");
         Assert.True(File.Exists(file + StringResources.DecodeString(-557460637)));
         string xml = Read(file);
@@ -144,7 +144,7 @@ public class FileTests : IDisposable
         Tree.SelectedNode = a;
         Ui.Call(form, "fileToolStripMenuItem_DropDownOpening", null, EventArgs.Empty);
         Ui.Click(form, "saveSelectedToolStripMenuItem", Ui.FileName(PathOf("part.xml")));
-        Assert.False(Ui.Get<bool>(form, "unsaved"));
+        Assert.False(Ui.Get<bool>(form, "saved"));
         IxdeRex.NoteManager part = IxdeRex.NoteManager.LoadXML(PathOf("part.xml"));
         Assert.Single(part.Notes);
         Assert.Equal("A", part.Notes[0].Title);
@@ -198,7 +198,7 @@ public class FileTests : IDisposable
         Ui.Insert(form, null, "A");
         Ui.Call(form, "autosaveTimer_Tick", null, EventArgs.Empty);
         Assert.True(File.Exists(Ui.TempFile));
-        Assert.False(Ui.Get<bool>(form, "unsaved"));
+        Assert.False(Ui.Get<bool>(form, "saved"));
         Assert.Empty(AppSettings.Files.GetItems());
         // New asks for a file name, not for the temp file.
         Ui.Click(form, "newFileToolStripMenuItem", Ui.Answer(DialogResult.Yes), Ui.FileName(PathOf("new.xml")));
@@ -264,7 +264,7 @@ public class FileTests : IDisposable
 
         // File > exit ends the program also when the side window was shown before the main one.
         form = Ui.Show();
-        Ui.Click(form, "useSearchPanelToolStripMenuItem");
+        Ui.Click(form, "tooltipPanelToolStripMenuItem");
         Ui.Stop(form);
         form = Ui.Show();
         Ui.Click(form, "exitToolStripMenuItem");

@@ -47,11 +47,11 @@ public class MouseTests : IDisposable
     {
         TreeNode a = Ui.Insert(form, null, "A");
         Tree.SelectedNode = a;
-        Ui.Call(form, "noteTree_MouseClick", Tree, At(MouseButtons.Left, a));
+        Ui.Call(form, "noteTree_MouseUp", Tree, At(MouseButtons.Left, a));
         Assert.Same(a, Tree.SelectedNode);
-        Ui.Call(form, "noteTree_MouseClick", Tree, At(MouseButtons.Left, null));
+        Ui.Call(form, "noteTree_MouseUp", Tree, At(MouseButtons.Left, null));
         Assert.Null(Tree.SelectedNode);
-        Ui.Dialogs(() => Ui.Call(form, "noteTree_MouseClick", Tree, At(MouseButtons.Middle, a)), Ui.Note("Under A"));
+        Ui.Dialogs(() => Ui.Call(form, "noteTree_MouseUp", Tree, At(MouseButtons.Middle, a)), Ui.Note("Under A"));
         Assert.Equal("Under A", a.Nodes[0].Text);
     }
 
@@ -67,7 +67,7 @@ public class MouseTests : IDisposable
         TreeNode pasted = b.Nodes[0];
         Assert.Equal("A", pasted.Text);
         Tree.SelectedNode = pasted;
-        Ui.Call(form, "mainMenu_Opening", null, new System.ComponentModel.CancelEventArgs());
+        Ui.Call(form, "noteMenu_Opening", null, new System.ComponentModel.CancelEventArgs());
         Ui.Click(form, "italicToolStripMenuItem1");
         Assert.True(pasted.NodeFont.Italic);
         Ui.Click(form, "editNoteToolStripMenuItem1", Ui.Note("A2"));

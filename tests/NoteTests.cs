@@ -115,9 +115,9 @@ public class NoteTests : IDisposable
         Ui.Insert(form, null, "A");
         TreeNode b = Ui.Insert(form, null, "B");
         Tree.SelectedNode = b;
-        Ui.Click(form, "jumpToTopLevelToolStripMenuItem1");
+        Ui.Click(form, "moveUpToolStripMenuItem1");
         Assert.Equal(0, b.Index);
-        Ui.Click(form, "jumpToBottomLevelToolStripMenuItem1");
+        Ui.Click(form, "moveDownToolStripMenuItem1");
         Assert.Equal(1, b.Index);
     }
 
@@ -157,7 +157,7 @@ public class NoteTests : IDisposable
     [Fact]
     public void TooltipDisplayModesAndShowTooltips()
     {
-        StickyNoteForm side = Ui.Get<StickyNoteForm>(form, "findForm");
+        StickyNoteForm side = Ui.Get<StickyNoteForm>(form, "noteWindow");
         TreeNode a = Ui.Insert(form, null, "A", "notes of A");
         TreeNode b = Ui.Insert(form, null, "B");
         Ui.Click(form, "tooltipWindowToolStripMenuItem");
@@ -166,7 +166,7 @@ public class NoteTests : IDisposable
         Assert.Equal("notes of A", side.noteBox.Text);
         Tree.SelectedNode = b;
         Assert.False(side.Visible);
-        Ui.Click(form, "useSearchPanelToolStripMenuItem");
+        Ui.Click(form, "tooltipPanelToolStripMenuItem");
         Assert.True(side.Visible);
         Ui.Click(form, "tooltipHoverToolStripMenuItem");
         Assert.False(side.Visible);

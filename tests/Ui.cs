@@ -71,7 +71,7 @@ static class Ui
     /// </summary>
     public static void Stop(MainForm form)
     {
-        Set(form, "unsaved", true);
+        Set(form, "saved", true);
         form.Close();
         form.Dispose();
         Application.DoEvents();

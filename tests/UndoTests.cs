@@ -116,10 +116,10 @@ public class UndoTests : IDisposable
     {
         Three();
         Select(b);
-        Check(() => Ui.Click(form, "jumpToTopLevelToolStripMenuItem1"));
+        Check(() => Ui.Click(form, "moveUpToolStripMenuItem1"));
         // b is first now: moving it up moves nothing, and its undo moves nothing either.
         string first = State();
-        Ui.Click(form, "jumpToTopLevelToolStripMenuItem1");
+        Ui.Click(form, "moveUpToolStripMenuItem1");
         Key(Keys.Control | Keys.Z);
         Assert.Equal(first, State());
     }
