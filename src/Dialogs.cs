@@ -98,7 +98,7 @@ public sealed partial class NodeMoveCommand: UndoCommand
 {
     #region Variables
 
-    private TreeNode destination;
+    private TreeNode newNode;
 
     #endregion
 
@@ -107,16 +107,16 @@ public sealed partial class NodeMoveCommand: UndoCommand
     /// <summary>
     /// The target is either a node or the whole tree, which is why UndoCommand stores it as object.
     /// </summary>
-    public NodeMoveCommand(TreeNode node, TreeNode destinationNode)
-        : base(node)
+    public NodeMoveCommand(TreeNode parent, TreeNode newNode)
+        : base(parent)
     {
-        destination = destinationNode;
+        this.newNode = newNode;
     }
 
-    public NodeMoveCommand(TreeView tree, TreeNode destinationNode)
+    public NodeMoveCommand(TreeView tree, TreeNode newNode)
         : base(tree)
     {
-        destination = destinationNode;
+        this.newNode = newNode;
     }
 
     #endregion
@@ -952,7 +952,7 @@ public sealed class TagSwapCommand: UndoCommand
             // whatever value was present at that moment.
             this.oldTag = (Target as TreeNode).Tag;
             (Target as TreeNode).Tag = this.newTag;
-            Drawing((TreeNode)this.Target);
+            MarkModified((TreeNode)this.Target);
         }
         base.Execute();
     }
@@ -1469,7 +1469,7 @@ public sealed class NodeStyleCommand : UndoCommand
         {
             (Target as TreeNode).ForeColor = this.newColor;
             (Target as TreeNode).NodeFont = this.newFont;
-            Drawing((TreeNode)this.Target);
+            MarkModified((TreeNode)this.Target);
         }
         base.Execute();
     }

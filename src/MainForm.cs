@@ -216,7 +216,7 @@ public sealed class MainForm : Form
 
             //Create a new node
             TreeNode insertNode;
-            // Every command recorded for this insert carries this same Index, which ties the tag,
+            // Every command recorded for this insert carries this same ActionSequenceID, which ties the tag,
             // style and placement records of one insert together.
             int actionSequence = actionManager.GetNewActionSequenceID();
 
@@ -247,7 +247,7 @@ public sealed class MainForm : Form
                 // its parent.
                 nodeInfo.IncludeSubfolders = note.isLocked;
                 addNode = new TagSwapCommand(insertNode, nodeInfo);
-                addNode.Index = actionSequence;
+                addNode.ActionSequenceID = actionSequence;
 
                 actionManager.RecordUndoAction(addNode);
             }
@@ -271,7 +271,7 @@ public sealed class MainForm : Form
                 nodeInfo.FileFilter = note.hintText;
 
                 addNode = new TagSwapCommand(insertNode, nodeInfo);
-                addNode.Index = actionSequence;
+                addNode.ActionSequenceID = actionSequence;
 
                 actionManager.RecordUndoAction(addNode);
             }
@@ -297,7 +297,7 @@ public sealed class MainForm : Form
             //If adding node to another node
             NodeMoveCommand action;
             // The placement is recorded last, after the tag and style commands that share the same
-            // Index.
+            // ActionSequenceID.
             if (node != null)
             {
                 action = new NodeMoveCommand(node, insertNode);
@@ -306,7 +306,7 @@ public sealed class MainForm : Form
             {
                 action = new NodeMoveCommand(noteTree, insertNode);
             }
-            action.Index = actionSequence;
+            action.ActionSequenceID = actionSequence;
             actionManager.RecordUndoAction(action);
 
             // Set after recording, outside any command.
@@ -600,8 +600,8 @@ public sealed class MainForm : Form
             alterNode = new NodeStyleCommand(node, noteTree.Font, color, isBold, isItalic, isUnderline, isStrikeout);
         }
 
-        // -1 is the default Index used when the caller has no shared action sequence.
-        alterNode.Index = action;
+        // -1 is the default ActionSequenceID used when the caller has no shared action sequence.
+        alterNode.ActionSequenceID = action;
         actionManager.RecordUndoAction(alterNode, recordAction);
 
         //Need to update the node to perform the changes.
@@ -629,7 +629,7 @@ public sealed class MainForm : Form
                 SearchSettings noteInfo = new SearchSettings();
                 noteInfo.IncludeSubfolders = lockNew;
                 TagSwapCommand addTag = new TagSwapCommand(nodeCheck, noteInfo);
-                addTag.Index = action;
+                addTag.ActionSequenceID = action;
                 actionManager.RecordUndoAction(addTag);
             }
 
@@ -1452,7 +1452,7 @@ public sealed class MainForm : Form
             int action = actionManager.GetNewActionSequenceID();
 
             RenameNodeCommand editNode = new RenameNodeCommand(noteTree.SelectedNode, note.titleText, note.notesText);
-            editNode.Index = action;
+            editNode.ActionSequenceID = action;
             actionManager.RecordUndoAction(editNode);
 
             // The edit fills a copy of the note data, so that its undo puts the old one back.
@@ -1470,7 +1470,7 @@ public sealed class MainForm : Form
             }
 
             TagSwapCommand alterTag = new TagSwapCommand(noteTree.SelectedNode, info);
-            alterTag.Index = action;
+            alterTag.ActionSequenceID = action;
             actionManager.RecordUndoAction(alterTag);
 
             if (!note.isLocked || noteTree.SelectedNode.Parent == null)

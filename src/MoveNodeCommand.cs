@@ -88,7 +88,7 @@ public sealed class MoveNodeCommand : UndoCommand {
             (this.Target as TreeView).SelectedNode = this.node;
 		}
 
-		this.Drawing(this.node);
+		this.MarkModified(this.node);
 	}
 
     public override void Undo() {

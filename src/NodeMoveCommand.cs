@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 
 /// <summary>
-/// Puts a new note (destination) under its parent node, or at the tree's top level.
+/// Puts a new note under its parent node, or at the tree's top level.
 /// </summary>
 public sealed partial class NodeMoveCommand
 {
@@ -9,11 +9,11 @@ public sealed partial class NodeMoveCommand
     {
         if (Target is TreeNode)
         {
-            (Target as TreeNode).Nodes.Add(destination);
+            (Target as TreeNode).Nodes.Add(newNode);
         }
         else
         {
-            (Target as TreeView).Nodes.Add(destination);
+            (Target as TreeView).Nodes.Add(newNode);
         }
         base.Execute();
     }
@@ -24,6 +24,6 @@ public sealed partial class NodeMoveCommand
         {
             return;
         }
-        destination.Remove();
+        newNode.Remove();
     }
 }

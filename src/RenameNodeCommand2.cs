@@ -31,7 +31,7 @@ public sealed class RenameNodeCommand2 : UndoCommand {
     public override void Execute() {
         if (this.Target is TreeNode) {
             (this.Target as TreeNode).Text = this.newText;
-            this.Drawing((TreeNode)this.Target);
+            this.MarkModified((TreeNode)this.Target);
 
             // base.Execute() runs only when the target is a TreeNode, so Applied stays unset
             // otherwise and Undo does nothing.

@@ -15,9 +15,9 @@ public abstract partial class UndoCommand
     /// </summary>
     protected bool Applied;
     /// <summary>
-    /// Starts at -1, meaning no position has been assigned.
+    /// The commands with one ID are undone and redone together; -1, the start, is none.
     /// </summary>
-    public int Index = -1;
+    public int ActionSequenceID = -1;
 
     #endregion
 

@@ -18,7 +18,7 @@ public abstract partial class UndoCommand
     /// <summary>
     /// Stamps a changed note's modified date.
     /// </summary>
-    protected void Drawing(TreeNode node)
+    protected void MarkModified(TreeNode node)
     {
         SearchSettings info;
         if (SearchSettings.GetNote(node, out info))
@@ -33,7 +33,7 @@ public abstract partial class UndoCommand
     /// </summary>
     protected void ProcessNodes(TreeNode node)
     {
-        Drawing(node);
+        MarkModified(node);
         if (node is FileTreeNode)
         {
             (node as FileTreeNode).SetTarget(node.Text);

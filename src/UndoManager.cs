@@ -36,7 +36,7 @@ public sealed class UndoManager
 		int count = 0;
 		foreach (UndoCommand command in this.history)
 		{
-			if (command.Index != -1)
+			if (command.ActionSequenceID != -1)
 			{
 				count++;
 			}
@@ -87,9 +87,9 @@ public sealed class UndoManager
 		{
 			UndoCommand command = this.history.Previous();
 			command.Undo();
-			if (command.Index != -1) //If part of a group, check the rest out too.
+			if (command.ActionSequenceID != -1) //If part of a group, check the rest out too.
 			{
-				while (this.history.HasPrevious() && this.history.PeekPrevious().Index == command.Index)
+				while (this.history.HasPrevious() && this.history.PeekPrevious().ActionSequenceID == command.ActionSequenceID)
 				{
 					UndoCommand groupCommand = this.history.Previous();
 					groupCommand.Undo();
@@ -104,9 +104,9 @@ public sealed class UndoManager
 		{
 			UndoCommand command = this.history.Next();
 			command.Execute();
-			if (command.Index != -1) //If part of a group, check the rest out too.
+			if (command.ActionSequenceID != -1) //If part of a group, check the rest out too.
 			{
-				while (this.history.HasNext() && this.history.PeekNext().Index == command.Index)
+				while (this.history.HasNext() && this.history.PeekNext().ActionSequenceID == command.ActionSequenceID)
 				{
 					UndoCommand groupCommand = this.history.Next();
 					groupCommand.Execute();
@@ -124,7 +124,7 @@ public sealed class UndoManager
 			changed = false;
 			foreach (UndoCommand command in history)
 			{
-				if (command.Index == id)
+				if (command.ActionSequenceID == id)
 				{
 					id++;
 					changed = true;
