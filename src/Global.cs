@@ -26,7 +26,7 @@ public enum MatchMode
     OrTokens
 }
 
-public delegate void NoteChangeHandler(string text, MatchMode mode, bool option1, bool option2, bool option3);
+public delegate void NoteChangeHandler(string text, MatchMode mode, bool matchCase, bool inTitles, bool inNotes);
 
 /// <summary>
 /// Receives the selected tree node.

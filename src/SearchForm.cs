@@ -8,10 +8,10 @@ public sealed class SearchForm : Form
     private System.Windows.Forms.TextBox tbx_name;
     private System.Windows.Forms.Button bt_ok;
     private System.Windows.Forms.Button bt_cancel;
-    private System.Windows.Forms.CheckBox cb_changeFolder;
-    private System.Windows.Forms.ComboBox cbo_userType;
-    private System.Windows.Forms.CheckBox cb_open;
-    private System.Windows.Forms.CheckBox cb_autoHeight;
+    private System.Windows.Forms.CheckBox cb_matchCase;
+    private System.Windows.Forms.ComboBox cbo_mode;
+    private System.Windows.Forms.CheckBox cb_inTitles;
+    private System.Windows.Forms.CheckBox cb_inNotes;
     private System.Windows.Forms.ListBox lbx_route;
     private System.Windows.Forms.Label label1;
     private NoteChangeHandler noteChanged;
@@ -28,7 +28,7 @@ public sealed class SearchForm : Form
         InitializeComponent();
 
         /* 일반 실행으로 설정 */
-        this.cbo_userType.SelectedIndex = 0;
+        this.cbo_mode.SelectedIndex = 0;
     }
     #endregion
 
@@ -55,10 +55,10 @@ public sealed class SearchForm : Form
         this.tbx_name = new System.Windows.Forms.TextBox();
         this.bt_ok = new System.Windows.Forms.Button();
         this.bt_cancel = new System.Windows.Forms.Button();
-        this.cb_changeFolder = new System.Windows.Forms.CheckBox();
-        this.cbo_userType = new System.Windows.Forms.ComboBox();
-        this.cb_open = new System.Windows.Forms.CheckBox();
-        this.cb_autoHeight = new System.Windows.Forms.CheckBox();
+        this.cb_matchCase = new System.Windows.Forms.CheckBox();
+        this.cbo_mode = new System.Windows.Forms.ComboBox();
+        this.cb_inTitles = new System.Windows.Forms.CheckBox();
+        this.cb_inNotes = new System.Windows.Forms.CheckBox();
         this.lbx_route = new System.Windows.Forms.ListBox();
         this.label1 = new System.Windows.Forms.Label();
         this.SuspendLayout();
@@ -91,53 +91,53 @@ public sealed class SearchForm : Form
         this.bt_cancel.UseVisualStyleBackColor = true;
         this.bt_cancel.Click += new System.EventHandler(this.OnClick_cancel);
         // 
-        // cb_changeFolder
+        // cb_matchCase
         // 
-        this.cb_changeFolder.AutoSize = true;
-        this.cb_changeFolder.Location = new System.Drawing.Point(113, 47);
-        this.cb_changeFolder.Name = "cb_changeFolder";
-        this.cb_changeFolder.Size = new System.Drawing.Size(96, 17);
-        this.cb_changeFolder.TabIndex = 4;
-        this.cb_changeFolder.Text = "폴더 변경하기";
-        this.cb_changeFolder.UseVisualStyleBackColor = true;
+        this.cb_matchCase.AutoSize = true;
+        this.cb_matchCase.Location = new System.Drawing.Point(113, 47);
+        this.cb_matchCase.Name = "cb_matchCase";
+        this.cb_matchCase.Size = new System.Drawing.Size(96, 17);
+        this.cb_matchCase.TabIndex = 4;
+        this.cb_matchCase.Text = "폴더 변경하기";
+        this.cb_matchCase.UseVisualStyleBackColor = true;
         // 
-        // cbo_userType
+        // cbo_mode
         // 
-        this.cbo_userType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-        this.cbo_userType.FormattingEnabled = true;
-        this.cbo_userType.Items.AddRange(new object[] {
+        this.cbo_mode.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+        this.cbo_mode.FormattingEnabled = true;
+        this.cbo_mode.Items.AddRange(new object[] {
             "일반 실행",
             "파일",
             "폴더",
             "사이트"});
-        this.cbo_userType.Location = new System.Drawing.Point(12, 14);
-        this.cbo_userType.Name = "cbo_userType";
-        this.cbo_userType.Size = new System.Drawing.Size(144, 21);
-        this.cbo_userType.TabIndex = 0;
+        this.cbo_mode.Location = new System.Drawing.Point(12, 14);
+        this.cbo_mode.Name = "cbo_mode";
+        this.cbo_mode.Size = new System.Drawing.Size(144, 21);
+        this.cbo_mode.TabIndex = 0;
         // 
-        // cb_open
+        // cb_inTitles
         // 
-        this.cb_open.AutoSize = true;
-        this.cb_open.Checked = true;
-        this.cb_open.CheckState = System.Windows.Forms.CheckState.Checked;
-        this.cb_open.Location = new System.Drawing.Point(113, 70);
-        this.cb_open.Name = "cb_open";
-        this.cb_open.Size = new System.Drawing.Size(88, 17);
-        this.cb_open.TabIndex = 5;
-        this.cb_open.Text = "바로열기";
-        this.cb_open.UseVisualStyleBackColor = true;
+        this.cb_inTitles.AutoSize = true;
+        this.cb_inTitles.Checked = true;
+        this.cb_inTitles.CheckState = System.Windows.Forms.CheckState.Checked;
+        this.cb_inTitles.Location = new System.Drawing.Point(113, 70);
+        this.cb_inTitles.Name = "cb_inTitles";
+        this.cb_inTitles.Size = new System.Drawing.Size(88, 17);
+        this.cb_inTitles.TabIndex = 5;
+        this.cb_inTitles.Text = "바로열기";
+        this.cb_inTitles.UseVisualStyleBackColor = true;
         // 
-        // cb_autoHeight
+        // cb_inNotes
         // 
-        this.cb_autoHeight.AutoSize = true;
-        this.cb_autoHeight.Checked = true;
-        this.cb_autoHeight.CheckState = System.Windows.Forms.CheckState.Checked;
-        this.cb_autoHeight.Location = new System.Drawing.Point(207, 70);
-        this.cb_autoHeight.Name = "cb_autoHeight";
-        this.cb_autoHeight.Size = new System.Drawing.Size(84, 17);
-        this.cb_autoHeight.TabIndex = 6;
-        this.cb_autoHeight.Text = "높이 맞춤";
-        this.cb_autoHeight.UseVisualStyleBackColor = true;
+        this.cb_inNotes.AutoSize = true;
+        this.cb_inNotes.Checked = true;
+        this.cb_inNotes.CheckState = System.Windows.Forms.CheckState.Checked;
+        this.cb_inNotes.Location = new System.Drawing.Point(207, 70);
+        this.cb_inNotes.Name = "cb_inNotes";
+        this.cb_inNotes.Size = new System.Drawing.Size(84, 17);
+        this.cb_inNotes.TabIndex = 6;
+        this.cb_inNotes.Text = "높이 맞춤";
+        this.cb_inNotes.UseVisualStyleBackColor = true;
         // 
         // lbx_route
         // 
@@ -166,10 +166,10 @@ public sealed class SearchForm : Form
         this.ClientSize = new System.Drawing.Size(439, 278);
         this.Controls.Add(this.label1);
         this.Controls.Add(this.lbx_route);
-        this.Controls.Add(this.cb_autoHeight);
-        this.Controls.Add(this.cb_open);
-        this.Controls.Add(this.cbo_userType);
-        this.Controls.Add(this.cb_changeFolder);
+        this.Controls.Add(this.cb_inNotes);
+        this.Controls.Add(this.cb_inTitles);
+        this.Controls.Add(this.cbo_mode);
+        this.Controls.Add(this.cb_matchCase);
         this.Controls.Add(this.bt_cancel);
         this.Controls.Add(this.bt_ok);
         this.Controls.Add(this.tbx_name);
@@ -249,21 +249,21 @@ public sealed class SearchForm : Form
     {
         // With no subscriber, pressing OK does nothing and the dialog stays open.
         if (noteChanged != null) {
-            var goodType = MatchMode.Contains;
+            var mode = MatchMode.Contains;
 
             // The choice is matched by the displayed Korean text, so renaming an item in the combo
             // box list changes which mode is picked.
-            if ((string)this.cbo_userType.SelectedItem == "파일") {
-                goodType = MatchMode.Exact;
+            if ((string)this.cbo_mode.SelectedItem == "파일") {
+                mode = MatchMode.Exact;
             }
-            else if ((string)this.cbo_userType.SelectedItem == "폴더") {
-                goodType = MatchMode.AndTokens;
+            else if ((string)this.cbo_mode.SelectedItem == "폴더") {
+                mode = MatchMode.AndTokens;
             }
-            else if ((string)this.cbo_userType.SelectedItem == "사이트") {
-                goodType = MatchMode.OrTokens;
+            else if ((string)this.cbo_mode.SelectedItem == "사이트") {
+                mode = MatchMode.OrTokens;
             }
 
-            noteChanged(this.tbx_name.Text, goodType, this.cb_changeFolder.Checked, this.cb_open.Checked, this.cb_autoHeight.Checked);
+            noteChanged(this.tbx_name.Text, mode, this.cb_matchCase.Checked, this.cb_inTitles.Checked, this.cb_inNotes.Checked);
         }
     }
     #endregion
@@ -305,11 +305,11 @@ public sealed class SearchForm : Form
         // Reset(false) restores the input controls to their defaults. Reset(true) only clears the
         // result list.
         if (!clear) {
-            this.cbo_userType.SelectedIndex = 0;
+            this.cbo_mode.SelectedIndex = 0;
             this.tbx_name.Text = string.Empty;
-            this.cb_changeFolder.Checked = false;
-            this.cb_open.Checked = true;
-            this.cb_autoHeight.Checked = true;
+            this.cb_matchCase.Checked = false;
+            this.cb_inTitles.Checked = true;
+            this.cb_inNotes.Checked = true;
         }
 
         // Clearing Items can raise SelectedIndexChanged, which the index guard turns into a no-op.

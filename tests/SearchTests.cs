@@ -30,10 +30,10 @@ public class SearchTests : IDisposable
         Ui.Click(form, "searchForNotesToolStripMenuItem");
         SearchForm search = Ui.Get<SearchForm>(form, "searchResults");
         Ui.Get<TextBox>(search, "tbx_name").Text = text;
-        Ui.Get<ComboBox>(search, "cbo_userType").SelectedIndex = mode;
-        Ui.Get<CheckBox>(search, "cb_changeFolder").Checked = matchCase;
-        Ui.Get<CheckBox>(search, "cb_open").Checked = titles;
-        Ui.Get<CheckBox>(search, "cb_autoHeight").Checked = notes;
+        Ui.Get<ComboBox>(search, "cbo_mode").SelectedIndex = mode;
+        Ui.Get<CheckBox>(search, "cb_matchCase").Checked = matchCase;
+        Ui.Get<CheckBox>(search, "cb_inTitles").Checked = titles;
+        Ui.Get<CheckBox>(search, "cb_inNotes").Checked = notes;
         Ui.Get<Button>(search, "bt_ok").PerformClick();
         return search.results.ConvertAll(n => n.Text);
     }
