@@ -21,8 +21,7 @@ public sealed class NoteTreeView : TreeView
 		do
 		{
 			previous = current;
-			EventHandler obj = (EventHandler)Delegate.Combine(previous, handler);
-			current = Interlocked.CompareExchange<EventHandler>(ref valueChanged, obj, previous);
+			current = Interlocked.CompareExchange<EventHandler>(ref valueChanged, (EventHandler)Delegate.Combine(previous, handler), previous);
 		}
 		while (current != previous);
 	}
@@ -34,8 +33,7 @@ public sealed class NoteTreeView : TreeView
 		do
 		{
 			previous = current;
-			EventHandler obj = (EventHandler)Delegate.Remove(previous, handler);
-			current = Interlocked.CompareExchange<EventHandler>(ref valueChanged, obj, previous);
+			current = Interlocked.CompareExchange<EventHandler>(ref valueChanged, (EventHandler)Delegate.Remove(previous, handler), previous);
 		}
 		while (current != previous);
 	}
@@ -79,7 +77,7 @@ public sealed class NoteTreeView : TreeView
 		TreeNode nodeAt = GetNodeAt(PointToClient(Cursor.Position)); //Gets the node where the cursor is
 		if (nodeAt is FileTreeNode) //Checks if it's a link label
 		{
-			if (nodeAt != (TreeNode)this.hoverLinkNode) //Checks if the current node for use in over draws as stored in the treeview class.
+			if (nodeAt != this.hoverLinkNode) //Checks if the current node for use in over draws as stored in the treeview class.
 			{
 				this.hoverLinkNode?.SetColor(Color.Blue); //The link the mouse came from gets its normal colour back
 				this.hoverLinkNode = (FileTreeNode)nodeAt;

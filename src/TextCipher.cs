@@ -32,9 +32,9 @@ public sealed class TextCipher
 		tripleDes.Padding = PaddingMode.PKCS7;
 		try
 		{
-			ICryptoTransform obj = tripleDes.CreateEncryptor();
-			result = obj.TransformFinalBlock(data, 0, data.Length);
-			obj.Dispose();
+			ICryptoTransform transform = tripleDes.CreateEncryptor();
+			result = transform.TransformFinalBlock(data, 0, data.Length);
+			transform.Dispose();
 		}
 		catch (CryptographicException ex)
 		{
@@ -74,9 +74,9 @@ public sealed class TextCipher
 		tripleDes.Padding = PaddingMode.PKCS7;
 		try
 		{
-			ICryptoTransform obj = tripleDes.CreateDecryptor();
-			result = obj.TransformFinalBlock(data, 0, data.Length);
-			obj.Dispose();
+			ICryptoTransform transform = tripleDes.CreateDecryptor();
+			result = transform.TransformFinalBlock(data, 0, data.Length);
+			transform.Dispose();
 		}
 		catch (CryptographicException cryptoException)
 		{
