@@ -3,12 +3,12 @@ using System.Windows.Forms;
 public sealed class PasteNodeCommand : UndoCommand
 {
 	private TreeNode pastedNode; //The Treenode that was removed.
-	public PasteNodeCommand(TreeNode t)
-		: base(t)
+	public PasteNodeCommand(TreeNode node)
+		: base(node)
 	{
 	}
-	public PasteNodeCommand(TreeView t)
-		: base(t)
+	public PasteNodeCommand(TreeView treeView)
+		: base(treeView)
 	{
 	}
 	//The equivelent of doing it
