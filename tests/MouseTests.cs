@@ -29,7 +29,8 @@ public class MouseTests : IDisposable
     {
         using (Process x = Process.Start("xdotool", commands))
         {
-            while (!x.HasExited)
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!x.HasExited && clock.ElapsedMilliseconds < 20000)
             {
                 Application.DoEvents();
             }
@@ -111,6 +112,8 @@ public class MouseTests : IDisposable
             finally
             {
                 manager.Kill();
+                // Windows that later tests show are mapped only once the window manager is gone.
+                manager.WaitForExit();
             }
         }
     }
